@@ -1,0 +1,28 @@
+using System;
+using System.Windows.Forms;
+
+namespace App
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main form
+        /// </summary>
+        public static B mainFrm;
+
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Localizer.A();
+            Application.EnableVisualStyles();
+            // Must run before any window is created, which is why the main form is built only
+            // afterwards.
+            Application.SetCompatibleTextRenderingDefault(false);
+            mainFrm = new B();
+            Application.Run(mainFrm);
+        }
+    }
+}
