@@ -39,7 +39,9 @@ namespace App
             _UPDATE_NOW = 0x01,
             _CANCEL_UPDATE = 0x02,
             _NEW_ID = 0x03,
-            _RESET_DEFAULTS = 0x04
+            _RESET_DEFAULTS = 0x04,
+            _NO_DELAY = 0x05,
+            _IMMEDIATE = 0x06
         }
 
         #region Enumerations

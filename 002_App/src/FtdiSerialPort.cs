@@ -425,6 +425,9 @@ namespace App
             // Connecting.
             CheckDisconnected();
             CheckAutoReconnect();
+            // Mono never raises SerialPort.DataReceived, so the timer also starts the receiver
+            // when bytes wait.
+            if (serialport1.IsOpen && serialport1.BytesToRead > 0) SerialPort_DataReceived(this, null);
         }
 
 

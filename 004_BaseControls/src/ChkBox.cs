@@ -5,7 +5,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
-using WFormsGenDef;
+using static BaseControls.WFormsGenDef;
 
 /// <summary>
 /// Checkbox that changes back and fore colours while the pointer is over it. The fore colour

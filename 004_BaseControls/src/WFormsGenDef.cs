@@ -10,7 +10,10 @@ namespace BaseControls
             /// Dark is the zero value, so an uninitialized ThemeType means Dark.
             /// </summary>
             Dark,
-            Light
+            Light,
+            ActionButton,
+            Primary,
+            Secondary
         }
       
     }
