@@ -1303,8 +1303,9 @@ namespace App
                             changeCompletefailure = true;
                             break;
                         }
-                        if (e.Cancel)
+                        if (ChangeNetworkNodeBGW.CancellationPending)
                         {
+                            e.Cancel = true;
                             SetNodeToChangeState(nodeToChange.UID, ControlProfile.OperationStatus.FAILED);
                             return;
                         }

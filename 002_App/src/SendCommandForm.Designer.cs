@@ -59,6 +59,7 @@ namespace App
         {
             if (ValidateCommand())
             {
+                Program.mainFrm.myMFDevice.serial_Packetizer1.SendPacket(_commandBytes);
                 Close();
             }
         }
