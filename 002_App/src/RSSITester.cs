@@ -65,8 +65,15 @@ namespace App
             bool confirmed = false;
             if (!cancelled)
             {
-                // Receive mode ends with a push command, which the tester answers with its dump.
-                manager.BeginSetITMode();
+                // Receive mode ends with a push command, which the tester answers with its dump. A
+                // receive mode that is already running ends with the same push.
+                try
+                {
+                    manager.BeginSetITMode();
+                }
+                catch (InvalidOperationException)
+                {
+                }
                 Stopwatch stopWatch = Stopwatch.StartNew();
                 while (!confirmed && !cancelled && stopWatch.ElapsedMilliseconds < CONFIRM_TIME)
                 {
