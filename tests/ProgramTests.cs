@@ -171,6 +171,7 @@ namespace Tests
             Select("A0000003");
             LevelIndicator level = Field<LevelIndicator>(main, "Level");
             Assert.Equal(new[] { -89, -89, -89 }, Ui(() => new[] { Field<int>(level, "_max"), Field<int>(level, "_average"), Field<int>(level, "_current") }));
+            Assert.Equal("-89", Ui(() => Field<Label>(level, "LblCurrentText").Text));
         }
 
         [Fact]
@@ -208,6 +209,7 @@ namespace Tests
             Assert.Equal(new ArrayList { kept }, new AppSettings().TmNetworkList);
             Click(form, "BtnClose");
             Until(() => !IsOpen(form));
+            Until(() => Ui(() => Field<CboBox>(main, "CboNetworks").Items.Count) == 1);
             Assert.Equal(kept, Ui(() => Field<CboBox>(main, "CboNetworks").Items.Cast<object>().Single().ToString()));
         }
 

@@ -106,6 +106,8 @@ namespace App
             ShowDetails(views);
             lock (node.RssiHistory)
             {
+                Level.SetProgressBarValue = node.RssiHistory.Last();
+                Level.ShowLines();
                 Level.UpdateValues(node.RssiHistory.Max(), (int)node.RssiHistory.Average(), node.RssiHistory.Last());
             }
         }

@@ -1,5 +1,6 @@
 namespace BaseControls;
 
+using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
@@ -7,4 +8,8 @@ using System.Windows.Forms;
 /// </summary>
 public class BaseForm : Form
 {
+    public BaseForm()
+    {
+        Font = new Font("Segoe UI Semibold", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 161);
+    }
 }
