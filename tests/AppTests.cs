@@ -15,16 +15,11 @@ using Radio = radio::Radio.Radio;
 namespace Tests
 {
     /// <summary>
-    /// Packets as the radio stand-in builds them, in the hex form the packetizer hands on.
+    /// Packets as the radio stand-in builds them; Radio.Hex gives the hex form the packetizer hands on.
     /// </summary>
     internal static class Wire
     {
         public static readonly Radio Tester = new Radio(Stream.Null);
-
-        public static string Hex(byte[] packet)
-        {
-            return BitConverter.ToString(packet).Replace("-", string.Empty);
-        }
     }
 
     public class ParsePacketTests
@@ -35,7 +30,7 @@ namespace Tests
         [Fact]
         public void A_good_payload_makes_a_node_with_its_type_signal_and_network()
         {
-            Assert.Equal(ControlProfile.PacketEventKind.NODE_PAYLOAD, Manager.ParsePacket(Wire.Hex(Wire.Tester.NodePayload(Wire.Tester.Nodes[0], false))));
+            Assert.Equal(ControlProfile.PacketEventKind.NODE_PAYLOAD, Manager.ParsePacket(Radio.Hex(Wire.Tester.NodePayload(Wire.Tester.Nodes[0], false))));
             DataRow row = Manager.GetNodesState().Rows[0];
             Assert.Equal("A0000001", row[0]);
             Assert.Equal(ControlProfile.NodeType._LUMINAIRE, (ControlProfile.NodeType)row[1]);
@@ -53,9 +48,9 @@ namespace Tests
             wrongLength[21]++;
             byte[] noMarker = (byte[])good.Clone();
             noMarker[18] = noMarker[19] = 0x11;
-            Assert.Equal(ControlProfile.PacketEventKind.BAD_PACKET, Manager.ParsePacket(Wire.Hex(Wire.Tester.NodePayload(Wire.Tester.Nodes[1], true))));
-            Assert.Equal(ControlProfile.PacketEventKind.BAD_PACKET, Manager.ParsePacket(Wire.Hex(wrongLength)));
-            Assert.Equal(ControlProfile.PacketEventKind.BAD_PACKET, Manager.ParsePacket(Wire.Hex(noMarker)));
+            Assert.Equal(ControlProfile.PacketEventKind.BAD_PACKET, Manager.ParsePacket(Radio.Hex(Wire.Tester.NodePayload(Wire.Tester.Nodes[1], true))));
+            Assert.Equal(ControlProfile.PacketEventKind.BAD_PACKET, Manager.ParsePacket(Radio.Hex(wrongLength)));
+            Assert.Equal(ControlProfile.PacketEventKind.BAD_PACKET, Manager.ParsePacket(Radio.Hex(noMarker)));
             NetworkNode node = Assert.Single(Manager.Nodes);
             Assert.Equal(StringDecoder.GetString241(), node.lastBadPacket.WhyisBad);
             Assert.Null(node.lastPayload);
@@ -65,7 +60,7 @@ namespace Tests
         public void A_memory_dump_of_the_tester_becomes_MF_MEMORY()
         {
             Assert.Null(device.MF_MEMORY);
-            Assert.Equal(ControlProfile.PacketEventKind.MEMORY_DUMP, Manager.ParsePacket(Wire.Hex(Wire.Tester.MemoryDump())));
+            Assert.Equal(ControlProfile.PacketEventKind.MEMORY_DUMP, Manager.ParsePacket(Radio.Hex(Wire.Tester.MemoryDump())));
             Assert.Equal(Wire.Tester.TesterUID, Manager.GW_UID);
             Assert.Equal(Wire.Tester.TesterSID, device.MF_MEMORY.SystemID);
             Assert.Equal(Wire.Tester.TesterChannel, device.MF_MEMORY.RFChannel);
@@ -75,10 +70,10 @@ namespace Tests
         [Fact]
         public void An_event_is_kept_only_for_a_known_node()
         {
-            string eventPacket = Wire.Hex(Wire.Tester.Event(Wire.Tester.Nodes[0]));
+            string eventPacket = Radio.Hex(Wire.Tester.Event(Wire.Tester.Nodes[0]));
             Assert.Equal(ControlProfile.PacketEventKind.EVENT, Manager.ParsePacket(eventPacket));
             Assert.Empty(Manager.Nodes);
-            Manager.ParsePacket(Wire.Hex(Wire.Tester.NodePayload(Wire.Tester.Nodes[0], false)));
+            Manager.ParsePacket(Radio.Hex(Wire.Tester.NodePayload(Wire.Tester.Nodes[0], false)));
             Manager.ParsePacket(eventPacket);
             Assert.Equal("A0000001", Manager.Nodes[0].lastMessage.AddressIDData);
         }
@@ -88,7 +83,7 @@ namespace Tests
         {
             byte[] otherType = Wire.Tester.MemoryDump();
             otherType[16] = 0x07;
-            Assert.Equal(ControlProfile.PacketEventKind.DECODE_ERROR, Manager.ParsePacket(Wire.Hex(otherType)));
+            Assert.Equal(ControlProfile.PacketEventKind.DECODE_ERROR, Manager.ParsePacket(Radio.Hex(otherType)));
             Assert.Equal(ControlProfile.PacketEventKind.DECODE_ERROR, Manager.ParsePacket("0A01"));
         }
     }
@@ -109,7 +104,7 @@ namespace Tests
         {
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             byte[] statuses = { 0, 11, 0x1C, 19, 0x0A, 20, 0x05, 2, 0x7B, 8, 0x10, 4, 0x20, 5, 0xFF, 14, 0x12, 15, 0x34, 16, 0x56, 17, 0x78, 18, 0x0F, 0 };
-            var payload = new HexPayload(new TelemetryPacket(Wire.Hex(Wire.Tester.MemoryDump())), statuses, statuses.Length);
+            var payload = new HexPayload(new TelemetryPacket(Radio.Hex(Wire.Tester.MemoryDump())), statuses, statuses.Length);
             Assert.Equal(ControlProfile.NodeType._LUMINAIRE, payload.GetModuleKind());
             Assert.Equal("2b5", payload.TMFWVersion);
             Assert.Equal("12.3" + StringDecoder.GetString106(), payload.BatteryVoltage);
@@ -124,8 +119,8 @@ namespace Tests
         public void DeviceConfiguration_reads_a_packet_and_a_PTS_image_alike()
         {
             byte[] dump = Wire.Tester.MemoryDump();
-            var fromPacket = new DeviceConfiguration(Wire.Hex(dump));
-            var fromPts = new DeviceConfiguration(Wire.Hex(dump.Skip(18).ToArray()), true);
+            var fromPacket = new DeviceConfiguration(Radio.Hex(dump));
+            var fromPts = new DeviceConfiguration(Radio.Hex(dump.Skip(18).ToArray()), true);
             foreach (var configuration in new[] { fromPacket, fromPts })
             {
                 Assert.Equal(13, configuration.RFChannel);

@@ -15,6 +15,7 @@ namespace Radio
     using System.Text;
     using App;
     using App.Strings;
+    using static AllAppsLibsC.Strings;
 
     public class Node
     {
@@ -157,8 +158,8 @@ namespace Radio
         {
             messageCounter++;
             List<byte> header = new List<byte> { (byte)total };
-            header.AddRange(Bytes(sid).Reverse());
-            header.AddRange(Bytes(uid).Reverse());
+            header.AddRange(StringToByteArray(sid).Reverse());
+            header.AddRange(StringToByteArray(uid).Reverse());
             header.AddRange(new[] { rssi, (byte)1, (byte)hops, (byte)(messageCounter >> 8), (byte)messageCounter, (byte)0, (byte)5, type });
             return header.ToArray();
         }
@@ -177,7 +178,7 @@ namespace Radio
             dump[25] = 30;
             dump[26] = 60;
             dump[32] = 1;
-            Bytes(TesterUID).Reverse().Concat(Bytes(TesterSID).Reverse()).ToArray().CopyTo(dump, 63);
+            StringToByteArray(TesterUID).Reverse().Concat(StringToByteArray(TesterSID).Reverse()).ToArray().CopyTo(dump, 63);
             Encoding.ASCII.GetBytes("RT-100,HW1.0,FW2.1.0".PadRight(21).Substring(0, 21)).CopyTo(dump, 78);
             dump[99] = 1;
             return dump;
@@ -190,8 +191,8 @@ namespace Radio
         public byte[] NodePayload(Node node, bool wrongChecksum)
         {
             List<byte> plain = new List<byte> { 0x00, 11, node.TypeFlags, 10, 3, 2, 0x7B };
-            byte[] sid = Bytes(node.SID);
-            byte[] nid = Bytes(node.NID);
+            byte[] sid = StringToByteArray(node.SID);
+            byte[] nid = StringToByteArray(node.NID);
             for (int i = 0; i < 4; i++) plain.AddRange(new[] { (byte)(14 + i), sid[i] });
             plain.AddRange(new[] { (byte)18, (byte)node.Channel });
             for (int i = 0; i < 4; i++) plain.AddRange(new[] { (byte)(23 + i), nid[i] });
@@ -202,7 +203,7 @@ namespace Radio
             ByteCipher.Decrypt(ref payload, length);
             List<byte> packet = new List<byte>(Header(17 + 1 + 4 + length, node.SID, node.UID, node.RssiByte, node.Hops, 0x10));
             packet.Add(0x00);
-            packet.AddRange(Bytes(StringDecoder.GetString237()));
+            packet.AddRange(StringToByteArray(StringDecoder.GetString237()));
             packet.AddRange(new[] { (byte)0x00, (byte)length });
             packet.AddRange(payload);
             return packet.ToArray();
@@ -215,7 +216,7 @@ namespace Radio
             message[17] = 0x01;
             message[18] = 0x00;
             message[19] = 0x01;
-            Bytes(node.UID).CopyTo(message, 20);
+            StringToByteArray(node.UID).CopyTo(message, 20);
             message[24] = 0x96;
             message[25] = 0xA0;
             message[31] = 1;
@@ -232,12 +233,7 @@ namespace Radio
             line.Flush();
         }
 
-        private static byte[] Bytes(string hex)
-        {
-            return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
-        }
-
-        private static string Hex(IEnumerable<byte> bytes)
+        public static string Hex(IEnumerable<byte> bytes)
         {
             return BitConverter.ToString(bytes.ToArray()).Replace("-", string.Empty);
         }
