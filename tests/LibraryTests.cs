@@ -26,8 +26,9 @@ namespace Tests
             Assert.Equal("ab", "abcdef".Left(-2));
             Assert.Equal("ab", "ab".Left(5));
             Assert.True(Strings.IsNullOrWhiteSpace(null));
-            Assert.True(Strings.IsNullOrWhiteSpace("a b"));
-            Assert.False(Strings.IsNullOrWhiteSpace("ab"));
+            Assert.True(Strings.IsNullOrWhiteSpace(string.Empty));
+            Assert.True(Strings.IsNullOrWhiteSpace(" \t"));
+            Assert.False(Strings.IsNullOrWhiteSpace("a b"));
             Assert.Equal(string.Empty, Strings.IfNullEmpty(null));
         }
 

@@ -49,7 +49,7 @@ namespace AllAppsLibsC
         public static bool PingHostSync(string nameOrAddress)
         {
             var pingable = false;
-            var pingSender = new Ping();
+            using var pingSender = new Ping();
             var options = new PingOptions { DontFragment = true };
             var data = "aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa";
             var buffer = System.Text.Encoding.ASCII.GetBytes(data);

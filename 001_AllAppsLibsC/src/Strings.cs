@@ -156,11 +156,12 @@ namespace AllAppsLibsC
             }
             else
             {
+                ret = true;
                 for (var a = 0; a <= value.Length - 1; a++)
                 {
-                    if (char.IsWhiteSpace(value[a]))
+                    if (!char.IsWhiteSpace(value[a]))
                     {
-                        ret = true;
+                        ret = false;
                         break;
                     }
                 }
