@@ -67,12 +67,19 @@ namespace Tests
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             var box = new TxtBoxNum { Text = "12.4" };
             Raise.Event(box, "OnLeave", EventArgs.Empty);
-            Assert.Equal("        12", box.Text);
-            box.Text = string.Empty;
-            Raise.Event(box, "OnLeave", EventArgs.Empty);
-            Assert.Equal("0", box.Text);
+            Assert.Equal("     12.40", box.Text);
+            Assert.Equal(12, box.IntValue);
+            box.Text = "0";
             Raise.Event(box, "OnLeave", EventArgs.Empty);
             Assert.Equal(string.Empty, box.Text);
+            Assert.Equal(0, box.IntValue);
+            Raise.Event(box, "OnLeave", EventArgs.Empty);
+            Assert.Equal(string.Empty, box.Text);
+            box.PStringFormat = "{0:0.00}";
+            box.Text = "3.5";
+            Raise.Event(box, "OnLeave", EventArgs.Empty);
+            Raise.Event(box, "OnLeave", EventArgs.Empty);
+            Assert.Equal("3.50", box.Text);
             box.Text = "-";
             Raise.Event(box, "OnLeave", EventArgs.Empty);
             Assert.Equal("-", box.Text);
@@ -120,13 +127,14 @@ namespace Tests
         [Fact]
         public void The_panel_follows_a_left_drag_until_release()
         {
-            var panel = new TableLayoutPanelMovable();
+            var panel = new TableLayoutPanelMovable { Location = new Point(40, 50) };
             Raise.Event(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+            Assert.Equal(new Point(40, 50), panel.Location);
             Raise.Event(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 25, 30, 0));
-            Assert.Equal(new Point(25, 30), panel.Location);
+            Assert.Equal(new Point(55, 70), panel.Location);
             Raise.Event(panel, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 25, 30, 0));
             Raise.Event(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 60, 60, 0));
-            Assert.Equal(new Point(25, 30), panel.Location);
+            Assert.Equal(new Point(55, 70), panel.Location);
         }
     }
 

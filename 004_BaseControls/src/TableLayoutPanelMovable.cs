@@ -58,7 +58,7 @@ public class TableLayoutPanelMovable : TableLayoutPanel
     private Point ConvertFromChildToForm(int x, int y, Control control)
     {
         Point p1 = new Point(x, y);
-        control.Location = p1;
+        for (Control c = control; c != null && !(c is Form); c = c.Parent) p1.Offset(c.Location);
         return p1;
     }
     private void InitializeComponent()

@@ -32,14 +32,14 @@ namespace BaseControls
         public override bool AutoSize { get; set; }
 
         /// <summary>
-        /// Gets the integer value of the entered text
+        /// Gets the integer part of the entered value
         /// </summary>
-        public int IntValue => Int32.Parse(Text);
+        public int IntValue => (int)DecimalValue;
 
         /// <summary>
-        /// Gets the decimal value of the entered text
+        /// Gets the decimal value of the entered text; an empty box reads as zero
         /// </summary>
-        public decimal DecimalValue => decimal.Parse(Text);
+        public decimal DecimalValue => Text == string.Empty ? 0m : decimal.Parse(Text);
 
         /// <summary>
         /// Gets or sets whether space characters are allowed in input
@@ -47,7 +47,7 @@ namespace BaseControls
         public bool AllowSpace { get; set; }
 
         /// <summary>
-        /// Gets or sets the format string used for number display
+        /// Gets or sets the format string used for number display; empty uses PNofDecimals
         /// </summary>
         public string PStringFormat { get; set; }
 
@@ -131,7 +131,7 @@ namespace BaseControls
         /// <param name="e">Event data</param>
         /// <remarks>
         /// Performs the following on focus loss:
-        /// - Converts empty text to "0"
+        /// - Converts empty text to "0" when PZeroValueDisplay is true
         /// - Applies number formatting
         /// - Handles zero value display based on PZeroValueDisplay
         /// - Catches and processes format exceptions
@@ -140,15 +140,15 @@ namespace BaseControls
         {
             base.OnLeave(e);
 
-            // Empty text becomes "0" without formatting, so it stays visible even when
-            // PZeroValueDisplay is false.
+            // Empty text becomes "0" without formatting, and stays empty when PZeroValueDisplay
+            // is false.
             if (Text == string.Empty)
-                Text = "0";
+                Text = PZeroValueDisplay ? "0" : string.Empty;
             else
             {
-                // This is reset on every leave. Values are right-aligned to width 10 with no
-                // decimals, so 12.4 shows as "        12".
-                PStringFormat = "{0,10:#########0}";
+                // Without a PStringFormat of the caller's, values are right-aligned to width 10
+                // with PNofDecimals decimals, so 12.4 shows as "     12.40".
+                string format = string.IsNullOrEmpty(PStringFormat) ? "{0,10:F" + PNofDecimals + "}" : PStringFormat;
                 Decimal fValue = 0.00m;
                 bool FormatException = false;
                 try
@@ -168,10 +168,9 @@ namespace BaseControls
                     base.OnLeave(e);
                     return;
                 }
-                // From here on, PStringFormat holds the formatted text rather than a format.
-                PStringFormat = Text = string.Format(PStringFormat, fValue);
+                Text = string.Format(format, fValue);
                 // The test is on the parsed value, not the shown text. 0.4 is not zero, so it
-                // stays visible as "         0".
+                // stays visible as "      0.40".
                 if (fValue == 0m)
                 {
                     if (PZeroValueDisplay == false)
