@@ -146,6 +146,12 @@ namespace Tests
             var box = new App.PlaceholderTextBox { PlaceHolderText = "hint" };
             Assert.Equal(string.Empty, box.Text);
             Assert.Equal("hint", ((TextBox)box).Text);
+            box.Text = "set";
+            Raise.Event(box, "OnGotFocus", EventArgs.Empty);
+            Assert.Equal("set", box.Text);
+            box.Text = string.Empty;
+            Raise.Event(box, "OnLostFocus", EventArgs.Empty);
+            Assert.Equal("hint", ((TextBox)box).Text);
             Raise.Event(box, "OnGotFocus", EventArgs.Empty);
             Assert.Equal(string.Empty, ((TextBox)box).Text);
             box.Text = "typed";

@@ -190,6 +190,7 @@ namespace Tests
         {
             Click(main, "BtnNetworks");
             Form form = Opened("NetworkForm");
+            Assert.Equal("Add", Ui(() => Field<BtnBase>(form, "BtnAdd").Text));
             ComboBox saved = Field<ComboBox>(form, "ComboTmNetwork");
             foreach (string sid in new[] { "ABCD", "EEEE", "ABCD" })
             {
@@ -233,6 +234,11 @@ namespace Tests
             Until(() => NodePhase("A0000001") == ControlProfile.OperationStatus.CHANGING);
             Click(main, "BtnCancel");
             Until(() => NodePhase("A0000001") == ControlProfile.OperationStatus.FAILED, 30);
+            // A target whose SID is not hex cannot be sent, and fails instead of starting again.
+            Until(() => !Field<System.ComponentModel.BackgroundWorker>(Manager, "ChangeNetworkNodeBGW").IsBusy);
+            main.Invoke(new Action(() => Manager.SetChangeTargets(new[] { "A0000001" }, new[] { new NetworkConfig("0000ZZZZ", 15, null) })));
+            Until(() => NodePhase("A0000001") == ControlProfile.OperationStatus.CHANGING);
+            Until(() => NodePhase("A0000001") == ControlProfile.OperationStatus.FAILED, 10);
         }
 
         [Fact]

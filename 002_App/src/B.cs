@@ -70,10 +70,11 @@ namespace App
         {
             List<string> selected = SelectedUids();
             DataTable nodes = myMFDevice.networkManager.GetNodesState();
-            lock (nodes)
-            {
-                GridNodes.DataSource = nodes.Copy();
-            }
+            DataTable copy;
+            // Copied under the table's lock, shown outside it: showing it selects a node, which
+            // takes the lock on Nodes, and the packet thread takes those two locks the other way.
+            lock (nodes) copy = nodes.Copy();
+            GridNodes.DataSource = copy;
             GridNodes.ClearSelection();
             foreach (DataGridViewRow row in GridNodes.Rows)
             {
@@ -96,7 +97,8 @@ namespace App
         private void ShowSelectedNode()
         {
             string uid = SelectedUids().FirstOrDefault();
-            NetworkNode node = myMFDevice.networkManager.Nodes.Find(n => n.UID == uid);
+            NetworkNode node;
+            lock (myMFDevice.networkManager.Nodes) node = myMFDevice.networkManager.Nodes.Find(n => n.UID == uid);
             if (node?.lastTMpacket == null) return;
             List<DataView> views = new List<DataView> { node.lastTMpacket.ToDataView() };
             if (node.lastPayload != null) views.Add(new PayloadView(node.lastPayload, 0).ToDataView());

@@ -304,8 +304,9 @@ namespace App
         public void Write(byte[] underbuffer)
         {
             outgoing.Enqueue(underbuffer);
-            if (!backgroundWorkerSender.IsBusy)
-                backgroundWorkerSender.RunWorkerAsync();
+            lock (backgroundWorkerSender)
+                if (!backgroundWorkerSender.IsBusy)
+                    backgroundWorkerSender.RunWorkerAsync();
         }
 
         public void Write(byte[] underbuffer, int offset, int count)
@@ -316,8 +317,9 @@ namespace App
             byte[] underbuffer2 = new byte[count];
             Array.Copy(underbuffer, offset, underbuffer2, 0, count);
             outgoing.Enqueue(underbuffer2);
-            if (!backgroundWorkerSender.IsBusy)
-                backgroundWorkerSender.RunWorkerAsync();
+            lock (backgroundWorkerSender)
+                if (!backgroundWorkerSender.IsBusy)
+                    backgroundWorkerSender.RunWorkerAsync();
         }
 
         public string ReadString()
@@ -420,14 +422,17 @@ namespace App
         private void TimerPorts_Elapsed(object sender, ElapsedEventArgs e)
         {
 
-            // Runs on a thread-pool thread; a tick that outlasts the interval can overlap the
-            // next. Checking the drop first lets Disconnected be raised before a reconnect sets
-            // Connecting.
-            CheckDisconnected();
-            CheckAutoReconnect();
-            // Mono never raises SerialPort.DataReceived, so the timer also starts the receiver
-            // when bytes wait.
-            if (serialport1.IsOpen && serialport1.BytesToRead > 0) SerialPort_DataReceived(this, null);
+            // Runs on a thread-pool thread; a tick that outlasts the interval waits for the one
+            // before it. Checking the drop first lets Disconnected be raised before a reconnect
+            // sets Connecting.
+            lock (timerPorts)
+            {
+                CheckDisconnected();
+                CheckAutoReconnect();
+                // Mono never raises SerialPort.DataReceived, so the timer also starts the receiver
+                // when bytes wait.
+                if (serialport1.IsOpen && serialport1.BytesToRead > 0) SerialPort_DataReceived(this, null);
+            }
         }
 
 
@@ -635,7 +640,8 @@ namespace App
                 try
                 {
                     // Device info is only filled when the port belongs to an FTDI device; a plain
-                    // COM port still opens.
+                    // COM port still opens, with empty device info.
+                    connected_ftdi_info = new ConnectedDeviceInfo();
                     FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE ftdiDevice = FindDeviceByComPort(settings.port_name);
                     if (ftdiDevice != null)
                     {
@@ -677,11 +683,11 @@ namespace App
 
         public bool Connect()
         {
-            // Set before the port is checked; an already open port returns true without reopening.
-            // An unknown connection_mode returns false.
-            SetConnectionState(ConnectionStatus.Connecting);
+            // Set only when the port is closed; an already open port returns true without reopening
+            // and stays Connected. An unknown connection_mode returns false.
             if (!serialport1.IsOpen)
             {
+                SetConnectionState(ConnectionStatus.Connecting);
                 switch (settings.connection_mode)
                 {
                     case ConnectionSettings.ConnectionMode.AUTO_CONNECT:
@@ -721,8 +727,9 @@ namespace App
         {
             // Raised on a SerialPort thread. Only one receiver run at a time uses inbufbytes;
             // bytes arriving during a run are picked up when the completed handler restarts it.
-            if (!backgroundWorkerReceiver.IsBusy)
-                backgroundWorkerReceiver.RunWorkerAsync();
+            lock (backgroundWorkerReceiver)
+                if (!backgroundWorkerReceiver.IsBusy)
+                    backgroundWorkerReceiver.RunWorkerAsync();
         }
         #endregion
 
@@ -1124,8 +1131,9 @@ namespace App
                     if (serialport1.BytesToRead > 0)
                     {
                         BackgroundWorker CompletedWorker = (BackgroundWorker)sender;
-                        if (!CompletedWorker.IsBusy)
-                            CompletedWorker.RunWorkerAsync();
+                        lock (CompletedWorker)
+                            if (!CompletedWorker.IsBusy)
+                                CompletedWorker.RunWorkerAsync();
                     }
                 }
             }
@@ -1167,8 +1175,9 @@ namespace App
                     if (outgoing.Count > 0)
                     {
                         BackgroundWorker CompletedWorker = (BackgroundWorker)sender;
-                        if (!CompletedWorker.IsBusy)
-                            CompletedWorker.RunWorkerAsync();
+                        lock (CompletedWorker)
+                            if (!CompletedWorker.IsBusy)
+                                CompletedWorker.RunWorkerAsync();
                     }
                 }
             }
@@ -1184,8 +1193,8 @@ namespace App
         /// <summary>
         /// 
         /// </summary>
-        /// <param name="dir_pin">Values 0 or 1 Direction</param>
-        /// <param name="value_pin">Values 0 or 1 Hi or Lo</param>
+        /// <param name="dir_pin">Pin mask: direction bits in the high nibble, levels in the low one</param>
+        /// <param name="value_pin">Bit mode, such as 0x20 for CBUS bit-bang</param>
         public void SetBitMode(byte dir_pin, byte value_pin)
         {
             // Closes the port through Reset, dropping queued data, sets the pins of the device
@@ -1225,6 +1234,7 @@ namespace App
                                 ftdi.Close();
                                 break;
                             }
+                            ftdi.Close();
                         }
                         catch
                         {

@@ -57,7 +57,7 @@ namespace App
             this.BtnAdd.ForeColor = System.Drawing.Color.WhiteSmoke;
             this.BtnAdd.HelpTag = null;
             this.BtnAdd.InitialBackColor = System.Drawing.Color.Empty;
-            this.BtnAdd.LangKey = "CLEAR";
+            this.BtnAdd.LangKey = "ADD";
             this.BtnAdd.Location = new System.Drawing.Point(401, 53);
             this.BtnAdd.Name = "BtnAdd";
             this.BtnAdd.Size = new System.Drawing.Size(101, 29);

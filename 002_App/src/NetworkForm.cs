@@ -110,7 +110,7 @@ namespace App
 
         private void TmNetwork_Add_AddComboInfo()
         {
-            if (TxtBoxSID.Text != string.Empty)
+            if (TxtBoxSID.Text != string.Empty && CboChannel.SelectedItem != null)
             {
                 // Duplicates are matched on that string form. An existing entry is only selected
                 // again, and nothing is saved.
@@ -160,7 +160,9 @@ namespace App
         }
         private void CboChannelIndexChanged()
         {
-            // On channel 13 with a SID of 1, the NID is fixed at 0 and locked.
+            // On channel 13 with a SID of 1, the NID is fixed at 0 and locked; any other channel
+            // unlocks it.
+            TxtBoxNID.ReadOnly = false;
             if (CboChannel.SelectedItem.ToString() == 13.ToString())
             {
                 if (TxtBoxSID.Text == 1.ToString(StringDecoder.GetString290()))

@@ -117,7 +117,7 @@ namespace App
         public void ClearNodes()
         {
             UIDstochange.Clear();
-            Nodes.Clear();
+            lock (Nodes) Nodes.Clear();
         }
 
         /// <summary>
@@ -131,6 +131,7 @@ namespace App
             if (uid.Equals(GW_UID)) return ControlProfile.NodeType._GATEWAY;
             else
             {
+                lock (Nodes)
                 foreach (NetworkNode n in Nodes)
                 {
                     if (n.UID == uid)
@@ -144,6 +145,7 @@ namespace App
 
         public bool ContainsNode(string uid)
         {
+            lock (Nodes)
             foreach (NetworkNode n in Nodes)
             {
                 if(n.UID == uid)
@@ -156,6 +158,9 @@ namespace App
 
         public ControlProfile.PacketEventKind ParsePacket(string ch_pack)
         {
+            // Nodes is also walked and sorted by the node worker and the UI thread, so a packet is
+            // stored under its lock.
+            lock (Nodes)
             try
             {
                 string packet = ch_pack;
@@ -1066,6 +1071,7 @@ namespace App
 
         private void ConstructNodesState()
         {
+            lock (Nodes)
             lock (NodesState)
             {
                 NodesState.Clear();
@@ -1172,7 +1178,8 @@ namespace App
         private Requests.NetworkConfig GetCurrentNodeNetwork(string uid)
         {
             Requests.NetworkConfig t = new Requests.NetworkConfig();
-            NetworkNode n = Nodes.Find(delegate (NetworkNode nd) { return nd.UID.Equals(uid); });
+            NetworkNode n;
+            lock (Nodes) n = Nodes.Find(delegate (NetworkNode nd) { return nd.UID.Equals(uid); });
             if (n == null)
             {
                 // A node that is no longer in Nodes reads as the empty network.
@@ -1199,6 +1206,7 @@ namespace App
             // in the sorted Nodes list is started.
             int MaxHopCounter = GetMinHopCounter();
             bool exchangeOnGoing = false;
+            lock (Nodes)
             foreach (NetworkNode n in Nodes)
             {
                 Requests.NodeChange tochange = UIDstochange.Find(delegate (Requests.NodeChange toc) { return toc.UID.Equals(n.UID); });
@@ -1237,6 +1245,7 @@ namespace App
             // The result is never below 1, so when every due node has hop count 0 nothing matches
             // and no node worker starts.
             int MaxHopCounter = 1;
+            lock (Nodes)
             foreach (NetworkNode n in Nodes)
             {
                 Requests.NodeChange tochange = UIDstochange.Find(delegate (Requests.NodeChange toc) { return toc.UID.Equals(n.UID); });
@@ -1265,8 +1274,8 @@ namespace App
 
         private void ChangeNetworkNodeBGW_DoWork(object sender, DoWorkEventArgs e)
         {
-            // An exception is swallowed and the state stays CHANGING. CheckIfAnyNodesChanging
-            // still treats CHANGING as due, so the completed handler picks the node again.
+            // An exception, such as a SID that is not hex, marks the node FAILED, so the completed
+            // handler does not pick it again.
             try
             {
                 // A node change does not start sending until the gateway network change worker has
@@ -1340,7 +1349,7 @@ namespace App
                     SetNodeToChangeState(nodeToChange.UID, ControlProfile.OperationStatus.FAILED);
                 }
             }
-            catch { }
+            catch { SetNodeToChangeState(((Requests.NodeChange)e.Argument).UID, ControlProfile.OperationStatus.FAILED); }
         }
         /// <summary>
         /// This is the event called when the worker finishes its actions.

@@ -58,6 +58,7 @@ namespace App
 
             set
             {
+                HidePlaceHolder();
                 _placeHolderText = value;
                 ShowPlaceHolder();
             }
@@ -65,7 +66,8 @@ namespace App
 
         /// <summary>
         /// Hides base.Text: while the hint is shown this returns empty, so callers never read the
-        /// hint as input. Code holding the box as a TextBox still reads base.Text, hint included.
+        /// hint as input; setting it takes the hint away first. Code holding the box as a TextBox
+        /// still reads base.Text, hint included.
         /// </summary>
         public string Text
         {
@@ -78,6 +80,7 @@ namespace App
 
             set
             {
+                HidePlaceHolder();
                 base.Text = value;
             }
         }

@@ -273,9 +273,12 @@ namespace App
 
         private void FormClosing_Event(Object sender, FormClosingEventArgs e)
         {
-            // Keeps the dialog open while the tester reports it is busy.
+            // Keeps the dialog open, still following the tester, while it reports it is busy.
             if (Program.mainFrm.myMFDevice.rSSITester.isBusy)
+            {
                 e.Cancel = true;
+                return;
+            }
             Program.mainFrm.myMFDevice.rSSITester.StopBusy();
             // An event subscription keeps a reference to this form from the tester, so the handler
             // is removed when the dialog closes.
