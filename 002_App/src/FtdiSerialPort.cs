@@ -304,9 +304,7 @@ namespace App
         public void Write(byte[] underbuffer)
         {
             outgoing.Enqueue(underbuffer);
-            lock (backgroundWorkerSender)
-                if (!backgroundWorkerSender.IsBusy)
-                    backgroundWorkerSender.RunWorkerAsync();
+            StartIfIdle(backgroundWorkerSender);
         }
 
         public void Write(byte[] underbuffer, int offset, int count)
@@ -317,9 +315,7 @@ namespace App
             byte[] underbuffer2 = new byte[count];
             Array.Copy(underbuffer, offset, underbuffer2, 0, count);
             outgoing.Enqueue(underbuffer2);
-            lock (backgroundWorkerSender)
-                if (!backgroundWorkerSender.IsBusy)
-                    backgroundWorkerSender.RunWorkerAsync();
+            StartIfIdle(backgroundWorkerSender);
         }
 
         public string ReadString()
@@ -723,13 +719,22 @@ namespace App
             SetConnectionState(ConnectionStatus.Stopped);
         }
 
+        /// <summary>
+        /// Starts the worker unless it runs; the check and the start share one lock, since the
+        /// port, the timer and the completed handlers call this from different threads.
+        /// </summary>
+        private static void StartIfIdle(BackgroundWorker worker)
+        {
+            lock (worker)
+                if (!worker.IsBusy)
+                    worker.RunWorkerAsync();
+        }
+
         private void SerialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             // Raised on a SerialPort thread. Only one receiver run at a time uses inbufbytes;
             // bytes arriving during a run are picked up when the completed handler restarts it.
-            lock (backgroundWorkerReceiver)
-                if (!backgroundWorkerReceiver.IsBusy)
-                    backgroundWorkerReceiver.RunWorkerAsync();
+            StartIfIdle(backgroundWorkerReceiver);
         }
         #endregion
 
@@ -1131,9 +1136,7 @@ namespace App
                     if (serialport1.BytesToRead > 0)
                     {
                         BackgroundWorker CompletedWorker = (BackgroundWorker)sender;
-                        lock (CompletedWorker)
-                            if (!CompletedWorker.IsBusy)
-                                CompletedWorker.RunWorkerAsync();
+                        StartIfIdle(CompletedWorker);
                     }
                 }
             }
@@ -1175,9 +1178,7 @@ namespace App
                     if (outgoing.Count > 0)
                     {
                         BackgroundWorker CompletedWorker = (BackgroundWorker)sender;
-                        lock (CompletedWorker)
-                            if (!CompletedWorker.IsBusy)
-                                CompletedWorker.RunWorkerAsync();
+                        StartIfIdle(CompletedWorker);
                     }
                 }
             }
