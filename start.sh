@@ -7,4 +7,4 @@ cd "$(dirname "$0")"
 mkdir -p .run
 display=()
 [ -n "${DISPLAY:-}" ] || display=(xvfb-run -a)
-RADIO_LOG="$PWD/.run/radio.log" exec stubs/with-radio.sh "${display[@]}" mono 002_App/bin/Debug/net48/App.exe
+RADIO_LOG="$PWD/.run/radio.log" exec stubs/with-radio.sh "${display[@]}" mono App/bin/Debug/net48/App.exe

@@ -1,4 +1,4 @@
-// Example of 004_BaseControls and App's PlaceholderTextBox: one window that places each control so
+// Example of BaseControls and App's PlaceholderTextBox: one window that places each control so
 // it can be tried by hand.
 // Usage: ControlsExample.exe   (under xvfb-run when there is no display)
 using System;

@@ -1,4 +1,4 @@
-// Example of 001_AllAppsLibsC and 003_GlobalLibs: calls each public helper once and prints what it
+// Example of AllAppsLibsC and GlobalLibs: calls each public helper once and prints what it
 // gives, then GlobalLibs' defaults and ranges.
 // Usage: LibsExample.exe HOST DATETIME   (for example: 127.0.0.1 2024-05-06T07:08:09)
 using System;
