@@ -22,7 +22,7 @@ namespace App
         /// <summary>
         /// Loads the language saved by the last SetLanguage, English the first time.
         /// </summary>
-        public static void A()
+        public static void LoadSavedLanguage()
         {
             int saved = Array.IndexOf(Codes, AppSettings.Default.Language);
             texts = ReadTable(Tables[Math.Max(saved, 0)]);

@@ -8,7 +8,7 @@ namespace App
         /// <summary>
         /// The main form
         /// </summary>
-        public static B mainFrm;
+        public static MainForm mainFrm;
 
         /// <summary>
         /// The main entry point for the application.
@@ -16,12 +16,12 @@ namespace App
         [STAThread]
         static void Main()
         {
-            Localizer.A();
+            Localizer.LoadSavedLanguage();
             Application.EnableVisualStyles();
             // Must run before any window is created, which is why the main form is built only
             // afterwards.
             Application.SetCompatibleTextRenderingDefault(false);
-            mainFrm = new B();
+            mainFrm = new MainForm();
             Application.Run(mainFrm);
         }
     }

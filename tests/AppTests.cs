@@ -139,7 +139,7 @@ namespace Tests
             Localizer.SetLanguage(StringDecoder.GetString40());
             Assert.Equal("Κλείσιμο", Localizer.GetText("CLOSE"));
             Localizer.SetLanguage("unknown");
-            Localizer.A();
+            Localizer.LoadSavedLanguage();
             Assert.Equal("Κανάλι:", Localizer.GetStringResource("CHANNEL"));
             Assert.Equal(string.Empty, Localizer.GetLocalised(StringDecoder.GetString56()));
             Localizer.SetLanguage(StringDecoder.GetString39());

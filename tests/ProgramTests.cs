@@ -27,7 +27,7 @@ namespace Tests
     /// </summary>
     public class ProgramFixture : IDisposable
     {
-        public B Main => Program.mainFrm;
+        public MainForm Main => Program.mainFrm;
 
         public ProgramFixture()
         {
@@ -61,13 +61,13 @@ namespace Tests
     }
 
     /// <summary>
-    /// The program's jobs, each through B and its dialogs as a user reaches them.
+    /// The program's jobs, each through MainForm and its dialogs as a user reaches them.
     /// </summary>
     [Collection("program")]
     [TestCaseOrderer("Tests.ByName", "Tests")]
     public class ProgramTests
     {
-        private readonly B main;
+        private readonly MainForm main;
 
         public ProgramTests(ProgramFixture program)
         {

@@ -13,11 +13,11 @@ namespace App
     /// Main form: the tester's connection, the nodes it hears, the selected node's details and
     /// signal, and the way into every dialog.
     /// </summary>
-    public partial class B : BaseForm
+    public partial class MainForm : BaseForm
     {
         public Device myMFDevice;
 
-        public B()
+        public MainForm()
         {
             InitializeComponent();
             myMFDevice = new Device();
@@ -27,7 +27,7 @@ namespace App
             myMFDevice.networkManager.NodesChangingEvent += NetworkChanged;
         }
 
-        private void B_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             LoadSavedNetworks();
             ShowConnection(myMFDevice.serialPort.GetConnectionState());

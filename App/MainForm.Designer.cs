@@ -1,6 +1,6 @@
 namespace App
 {
-    partial class B
+    partial class MainForm
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -188,7 +188,7 @@ namespace App
             this.BtnOpenPts.Text = "Open PTS file";
             this.BtnOpenPts.Click += new System.EventHandler(this.BtnOpenPts_Click);
             // 
-            // B
+            // MainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 17F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -208,9 +208,9 @@ namespace App
             this.Controls.Add(this.BtnRfChannel);
             this.Controls.Add(this.BtnSendCommand);
             this.Controls.Add(this.BtnOpenPts);
-            this.Name = "B";
+            this.Name = "MainForm";
             this.Text = "Radio installation tool";
-            this.Load += new System.EventHandler(this.B_Load);
+            this.Load += new System.EventHandler(this.MainForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.GridNodes)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.GridDetails)).EndInit();
             this.ResumeLayout(false);
