@@ -7,7 +7,7 @@ namespace App
     public class Device
     {
         public FtdiSerialPort serialPort;
-        public SerialPacketizer serial_Packetizer1;
+        public SerialPacketizer serialPacketizer;
         public NetworkManager networkManager;
         public RSSITester rSSITester;
 
@@ -16,9 +16,9 @@ namespace App
             serialPort = new FtdiSerialPort();
             // Every packet carries its total length in its first byte.
             serialPort.settings.packet_mode = FtdiSerialPort.ConnectionSettings.PacketMode.LENGTH_AT_FIRST_BYTE;
-            serial_Packetizer1 = new SerialPacketizer(serialPort);
+            serialPacketizer = new SerialPacketizer(serialPort);
             networkManager = new NetworkManager(this);
-            serial_Packetizer1.PacketReceived += hexPacket => networkManager.ParsePacket(hexPacket);
+            serialPacketizer.PacketReceived += hexPacket => networkManager.ParsePacket(hexPacket);
             rSSITester = new RSSITester(this);
         }
 

@@ -286,14 +286,14 @@ namespace App
         /// </summary>
         public void Write(string underbuffer)
         {
-            byte[] joined_bund = settings.encoding.GetBytes(underbuffer);
-            Write(joined_bund);
+            byte[] bytes = settings.encoding.GetBytes(underbuffer);
+            Write(bytes);
         }
 
         public void Write(char[] underbuffer)
         {
-            byte[] joined_bund = settings.encoding.GetBytes(underbuffer);
-            Write(joined_bund);
+            byte[] bytes = settings.encoding.GetBytes(underbuffer);
+            Write(bytes);
         }
 
         /// <summary>
@@ -312,9 +312,9 @@ namespace App
             // Out-of-range slices are dropped without error; for example offset 8 and count 3 on a
             // 10-byte array gives 11 > 10.
             if (count + offset > underbuffer.Length) { return; }
-            byte[] underbuffer2 = new byte[count];
-            Array.Copy(underbuffer, offset, underbuffer2, 0, count);
-            outgoing.Enqueue(underbuffer2);
+            byte[] slice = new byte[count];
+            Array.Copy(underbuffer, offset, slice, 0, count);
+            outgoing.Enqueue(slice);
             StartIfIdle(backgroundWorkerSender);
         }
 
@@ -569,11 +569,11 @@ namespace App
         /// <summary>
         /// Find the FTDI device on the given COM port.
         /// </summary>
-        /// <param name="ser">COM port name. Return Null if no FTDI device is found on it.</param>
+        /// <param name="comPort">COM port name. Return Null if no FTDI device is found on it.</param>
         /// <returns></returns>
-        private FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE FindDeviceByComPort(string ser)
+        private FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE FindDeviceByComPort(string comPort)
         {
-            // Opens each device in turn and compares its COM port name exactly with ser; the
+            // Opens each device in turn and compares its COM port name exactly with comPort; the
             // handle is closed again before returning.
             uint ftdiDeviceCount = 0;
             FTD2XX_NET.FTDI.FT_STATUS ftStatus = FTD2XX_NET.FTDI.FT_STATUS.FT_OK;
@@ -590,11 +590,11 @@ namespace App
                 {
                     try
                     {
-                        string ftdiSerial = string.Empty;
+                        string ftdiComPort = string.Empty;
 
-                        if (ftdi.GetCOMPort(out ftdiSerial) == FTD2XX_NET.FTDI.FT_STATUS.FT_OK)
+                        if (ftdi.GetCOMPort(out ftdiComPort) == FTD2XX_NET.FTDI.FT_STATUS.FT_OK)
                         {
-                            if (ftdiSerial.Equals(ser))
+                            if (ftdiComPort.Equals(comPort))
                             {
                                 ftdi.Close();
                                 return ftdiDevice;
@@ -823,27 +823,27 @@ namespace App
         {
             inbufcount = 0;
             System.Diagnostics.Stopwatch TimerSerialOut = System.Diagnostics.Stopwatch.StartNew();
-            bool exitLoop9 = false;
-            bool exitLoop10 = false;
-            while (!exitLoop10)
+            bool packetComplete = false;
+            bool exitLoop = false;
+            while (!exitLoop)
             {
                 byte tempbyteresult = (byte)serialport1.ReadByte();
                 inbufbytes[inbufcount] = tempbyteresult;
                 inbufcount++;
                 if (tempbyteresult == settings.last_byte)
                 {
-                    exitLoop10 = true;
-                    exitLoop9 = true;
+                    exitLoop = true;
+                    packetComplete = true;
                     break;
                 }
-                if (inbufcount >= inbufbytes.Length) { exitLoop10 = true; break; }
+                if (inbufcount >= inbufbytes.Length) { exitLoop = true; break; }
                 TimerSerialOut.Restart();
                 while (serialport1.BytesToRead == 0)
                 {
-                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop10 = true; break; }
+                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop = true; break; }
                 }
             }
-            if (exitLoop9)
+            if (packetComplete)
             {
                 byte[] packet_received = new byte[inbufcount];
                 Array.Copy(inbufbytes, packet_received, inbufcount);
@@ -865,27 +865,27 @@ namespace App
         {
             inbufcount = 0;
             System.Diagnostics.Stopwatch TimerSerialOut = System.Diagnostics.Stopwatch.StartNew();
-            bool exitLoop2 = false;
-            bool exitLoop3 = false;
-            while (!exitLoop3)
+            bool packetComplete = false;
+            bool exitLoop = false;
+            while (!exitLoop)
             {
                 byte tempbyteresult = (byte)serialport1.ReadByte();
                 inbufbytes[inbufcount] = tempbyteresult;
                 inbufcount++;
                 if (inbufcount == settings.message_length)
                 {
-                    exitLoop3 = true;
-                    exitLoop2 = true;
+                    exitLoop = true;
+                    packetComplete = true;
                     break;
                 }
-                if (inbufcount >= inbufbytes.Length) { exitLoop3 = true; break; }
+                if (inbufcount >= inbufbytes.Length) { exitLoop = true; break; }
                 TimerSerialOut.Restart();
                 while (serialport1.BytesToRead == 0)
                 {
-                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop3 = true; break; }
+                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop = true; break; }
                 }
             }
-            if (exitLoop2)
+            if (packetComplete)
             {
                 byte[] packet_received = new byte[inbufcount];
                 Array.Copy(inbufbytes, packet_received, inbufcount);
@@ -908,10 +908,10 @@ namespace App
         {
             inbufcount = 0;
             System.Diagnostics.Stopwatch TimerSerialOut = System.Diagnostics.Stopwatch.StartNew();
-            bool exitLoop5 = false;
-            bool exitLoop6 = false;
+            bool packetComplete = false;
+            bool exitLoop = false;
             int packet_length = 0;
-            while (!exitLoop6)
+            while (!exitLoop)
             {
                 byte tempbyteresult = (byte)serialport1.ReadByte();
                 inbufbytes[inbufcount] = tempbyteresult;
@@ -919,18 +919,18 @@ namespace App
                 if (packet_length == 0) packet_length = tempbyteresult;
                 if (inbufcount == packet_length)
                 {
-                    exitLoop6 = true;
-                    exitLoop5 = true;
+                    exitLoop = true;
+                    packetComplete = true;
                     break;
                 }
-                if (inbufcount >= inbufbytes.Length) { exitLoop6 = true; break; }
+                if (inbufcount >= inbufbytes.Length) { exitLoop = true; break; }
                 TimerSerialOut.Restart();
                 while (serialport1.BytesToRead == 0)
                 {
-                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop6 = true; break; }
+                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop = true; break; }
                 }
             }
-            if (exitLoop5)
+            if (packetComplete)
             {
                 byte[] packet_received = new byte[inbufcount];
                 Array.Copy(inbufbytes, packet_received, inbufcount);
@@ -953,10 +953,10 @@ namespace App
         {
             inbufcount = 0;
             System.Diagnostics.Stopwatch TimerSerialOut = System.Diagnostics.Stopwatch.StartNew();
-            bool exitLoop11 = false;
-            bool exitLoop12 = false;
+            bool packetComplete = false;
+            bool exitLoop = false;
             bool Startbyteset = false;
-            while (!exitLoop12)
+            while (!exitLoop)
             {
                 byte tempbyteresult = (byte)serialport1.ReadByte();
                 if (Startbyteset)
@@ -969,19 +969,19 @@ namespace App
                     if (tempbyteresult == settings.first_byte)
                     {
                         Startbyteset = true;
-                        exitLoop11 = true;
+                        packetComplete = true;
                         inbufbytes[inbufcount] = tempbyteresult;
                         inbufcount++;
                     }
                 }
-                if (inbufcount >= inbufbytes.Length) { exitLoop12 = true; break; }
+                if (inbufcount >= inbufbytes.Length) { exitLoop = true; break; }
                 TimerSerialOut.Restart();
                 while (serialport1.BytesToRead == 0)
                 {
-                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop12 = true; break; }
+                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop = true; break; }
                 }
             }
-            if (exitLoop11)
+            if (packetComplete)
             {
                 byte[] packet_received = new byte[inbufcount];
                 Array.Copy(inbufbytes, packet_received, inbufcount);
@@ -1003,10 +1003,10 @@ namespace App
         {
             inbufcount = 0;
             System.Diagnostics.Stopwatch TimerSerialOut = System.Diagnostics.Stopwatch.StartNew();
-            bool exitLoop7 = false;
-            bool exitLoop8 = false;
+            bool packetComplete = false;
+            bool exitLoop = false;
             bool Startbyteset = false;
-            while (!exitLoop8)
+            while (!exitLoop)
             {
                 byte tempbyteresult = (byte)serialport1.ReadByte();
                 if (Startbyteset)
@@ -1025,18 +1025,18 @@ namespace App
                 }
                 if (inbufcount == settings.message_length)
                 {
-                    exitLoop8 = true;
-                    exitLoop7 = true;
+                    exitLoop = true;
+                    packetComplete = true;
                     break;
                 }
-                if (inbufcount >= inbufbytes.Length) { exitLoop8 = true; break; }
+                if (inbufcount >= inbufbytes.Length) { exitLoop = true; break; }
                 TimerSerialOut.Restart();
                 while (serialport1.BytesToRead == 0)
                 {
-                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop8 = true; break; }
+                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop = true; break; }
                 }
             }
-            if (exitLoop7)
+            if (packetComplete)
             {
                 byte[] packet_received = new byte[inbufcount];
                 Array.Copy(inbufbytes, packet_received, inbufcount);
@@ -1059,10 +1059,10 @@ namespace App
         {
             inbufcount = 0;
             System.Diagnostics.Stopwatch TimerSerialOut = System.Diagnostics.Stopwatch.StartNew();
-            bool exitLoop13 = false;
-            bool exitLoop14 = false;
+            bool packetComplete = false;
+            bool exitLoop = false;
             bool Startbyteset = false;
-            while (!exitLoop14)
+            while (!exitLoop)
             {
                 byte tempbyteresult = (byte)serialport1.ReadByte();
                 if (Startbyteset)
@@ -1071,8 +1071,8 @@ namespace App
                     inbufcount++;
                     if (tempbyteresult == settings.last_byte)
                     {
-                        exitLoop14 = true;
-                        exitLoop13 = true;
+                        exitLoop = true;
+                        packetComplete = true;
                         break;
                     }
                 }
@@ -1085,14 +1085,14 @@ namespace App
                         inbufcount++;
                     }
                 }
-                if (inbufcount >= inbufbytes.Length) { exitLoop14 = true; break; }
+                if (inbufcount >= inbufbytes.Length) { exitLoop = true; break; }
                 TimerSerialOut.Restart();
                 while (serialport1.BytesToRead == 0)
                 {
-                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop14 = true; break; }
+                    if (TimerSerialOut.ElapsedMilliseconds > settings.timeout_time) { exitLoop = true; break; }
                 }
             }
-            if (exitLoop13)
+            if (packetComplete)
             {
                 byte[] packet_received = new byte[inbufcount];
                 Array.Copy(inbufbytes, packet_received, inbufcount);
@@ -1194,13 +1194,12 @@ namespace App
         /// <summary>
         /// 
         /// </summary>
-        /// <param name="dir_pin">Pin mask: direction bits in the high nibble, levels in the low one</param>
-        /// <param name="value_pin">Bit mode, such as 0x20 for CBUS bit-bang</param>
-        public void SetBitMode(byte dir_pin, byte value_pin)
+        /// <param name="pin_mask">Pin mask: direction bits in the high nibble, levels in the low one</param>
+        /// <param name="bit_mode">Bit mode, such as 0x20 for CBUS bit-bang</param>
+        public void SetBitMode(byte pin_mask, byte bit_mode)
         {
             // Closes the port through Reset, dropping queued data, sets the pins of the device
-            // whose COM port equals port_name, then reconnects if the port had been open. dir_pin
-            // and value_pin go to the driver as its mask and mode arguments, in that order.
+            // whose COM port equals port_name, then reconnects if the port had been open.
             try
             {
 
@@ -1217,7 +1216,7 @@ namespace App
                 FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE[] ftdiDeviceList = new FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE[ftdiDeviceCount];
                 ftStatus = ftdi.GetDeviceList(ftdiDeviceList);
                 if (ftStatus != FTD2XX_NET.FTDI.FT_STATUS.FT_OK) { raiseConChangeEvent = true; return; }
-                string detected_serial = string.Empty;
+                string detected_port = string.Empty;
                 foreach (FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE ftdiDevice in ftdiDeviceList)
                 {
                     ftStatus = ftdi.OpenByLocation(ftdiDevice.LocId);
@@ -1225,13 +1224,13 @@ namespace App
                     {
                         try
                         {
-                            ftdi.GetCOMPort(out detected_serial);
+                            ftdi.GetCOMPort(out detected_port);
                             // port_name must still hold the COM port from the last connect;
                             // scanning by serial or description fills it.
-                            if (detected_serial.Equals(settings.port_name))
+                            if (detected_port.Equals(settings.port_name))
                             {
 
-                                ftdi.SetBitMode(dir_pin, value_pin);
+                                ftdi.SetBitMode(pin_mask, bit_mode);
                                 ftdi.Close();
                                 break;
                             }

@@ -37,7 +37,7 @@ namespace App
         /// <summary>
         /// Offset that shifts readings so that -110 lands at 0 and -30 at the bar's Maximum of 80.
         /// </summary>
-        private int _maxValue = 110;
+        private int _readingOffset = 110;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -215,7 +215,7 @@ namespace App
 
                 // Set Current Line
 
-                int val = _maxValue + _current;
+                int val = _readingOffset + _current;
 
                 // Because the current reading is below -30, val stays below Maximum. Only the
                 // lower end needs clamping, as in -120, which gives -10.
@@ -258,14 +258,14 @@ namespace App
 
         {
 
-            int mVal = _maxValue + val;
+            int mVal = _readingOffset + val;
 
             // Maps a dBm-style reading to a y offset inside the panel. 2.2875 is 183 / 80, so the
             // 80-step bar range spans 183 pixels. For example, -30 gives 80, then 183.0 and y = 0
             // (top); -60 gives 50, then 114.375 and y = 69; -110 gives 0 and y = 183 (bottom).
-            double Percentage = mVal * 2.2875;
+            double height = mVal * 2.2875;
 
-            Point point = new Point(10, 183 - (int)Percentage);
+            Point point = new Point(10, 183 - (int)height);
 
             this.LblMaxLine.Location = point;
 
@@ -291,11 +291,11 @@ namespace App
 
             // Uses the same mapping as MaxLineLoc, so the two lines stay on one scale. Change both
             // together.
-            int mVal = _maxValue + val;
+            int mVal = _readingOffset + val;
 
-            double Percentage = mVal * 2.2875;
+            double height = mVal * 2.2875;
 
-            Point point = new Point(10, 183 - (int)Percentage);
+            Point point = new Point(10, 183 - (int)height);
 
             this.LblAverageLine.Location = point;
 

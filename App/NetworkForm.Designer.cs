@@ -247,7 +247,7 @@ namespace App
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "WT_MANAGE_TM_NET";
-            this.Load += new System.EventHandler(this.ManageNetwork_Load);
+            this.Load += new System.EventHandler(this.NetworkForm_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -18,11 +18,11 @@ namespace App
             InitializeComponent();
         }
 
-        private void ManageNetwork_Load(object sender, EventArgs e)
+        private void NetworkForm_Load(object sender, EventArgs e)
         {
-            LoadChannelsInManageNetworkForm();
+            LoadChannelsInNetworkForm();
         }
-        private void LoadChannelsInManageNetworkForm()
+        private void LoadChannelsInNetworkForm()
         {
             PopulateTelemetryNetworkCombo();
 

@@ -410,7 +410,7 @@ namespace App
             Array.Copy(cP_payload, 0, cPF, 11, index);
             #endregion
 
-            myMFDevice.serial_Packetizer1.SendPacket(cPF);
+            myMFDevice.serialPacketizer.SendPacket(cPF);
         }
         /// <summary>
         /// Send Update device config packet to Node (UID)
@@ -563,7 +563,7 @@ namespace App
             Array.Copy(cP, 0, cPF, 0, 8);
             Array.Copy(cP_payload, 0, cPF, 8, 32);
 
-            myMFDevice.serial_Packetizer1.SendPacket(cPF);
+            myMFDevice.serialPacketizer.SendPacket(cPF);
         }
 
         /// <summary>
@@ -605,7 +605,7 @@ namespace App
             byte[] cPF = new byte[10];
             Array.Copy(cP, 0, cPF, 0, 10);
 
-            myMFDevice.serial_Packetizer1.SendPacket(cPF);
+            myMFDevice.serialPacketizer.SendPacket(cPF);
         }
 
         /// <summary>
@@ -646,7 +646,7 @@ namespace App
             byte[] cPF = new byte[10];
             Array.Copy(cP, 0, cPF, 0, 10);
 
-            myMFDevice.serial_Packetizer1.SendPacket(cPF);
+            myMFDevice.serialPacketizer.SendPacket(cPF);
         }
         private void TC_TELA_TS_TURN_OFF_LQI_SCAN(bool mode = false, string UID = "00000000")
         {
@@ -698,7 +698,7 @@ namespace App
             Array.Copy(cP, 0, cPF, 0, 8);
             Array.Copy(cP_payload, 0, cPF, 8, 32);
 
-            myMFDevice.serial_Packetizer1.SendPacket(cPF);
+            myMFDevice.serialPacketizer.SendPacket(cPF);
         }
         private void TC_TELA_TS_TURN_OFF_LQI_MODE(bool mode = false, string UID = "00000000")
         {
@@ -750,7 +750,7 @@ namespace App
             Array.Copy(cP, 0, cPF, 0, 8);
             Array.Copy(cP_payload, 0, cPF, 8, 32);
 
-            myMFDevice.serial_Packetizer1.SendPacket(cPF);
+            myMFDevice.serialPacketizer.SendPacket(cPF);
         }
 
         private void TC_TELA_CHANGE_NETWORK_COMMAND_PACKET(Requests.NetworkConfig new_NODE_CONFIG, ControlProfile.TesterModel new_device_type)
@@ -761,13 +761,13 @@ namespace App
                 {
                     byte[] cPF = System.Text.Encoding.ASCII.GetBytes(StringDecoder.GetString245());
 
-                    myMFDevice.serial_Packetizer1.SendPacket(cPF);
+                    myMFDevice.serialPacketizer.SendPacket(cPF);
                 }
                 else if (new_device_type == ControlProfile.TesterModel.TELA)
                 {
                     byte[] cPF = System.Text.Encoding.ASCII.GetBytes(StringDecoder.GetString246());
 
-                    myMFDevice.serial_Packetizer1.SendPacket(cPF);
+                    myMFDevice.serialPacketizer.SendPacket(cPF);
                 }
             }
             else
@@ -816,7 +816,7 @@ namespace App
                     byte[] cPF = new byte[16];
                     Array.Copy(cP, 0, cPF, 0, 16);
 
-                    myMFDevice.serial_Packetizer1.SendPacket(cPF);
+                    myMFDevice.serialPacketizer.SendPacket(cPF);
                 }
                 else if (new_device_type == ControlProfile.TesterModel.TELA)
                 {
@@ -904,7 +904,7 @@ namespace App
                     byte[] cPF = new byte[16];
                     Array.Copy(cP, 0, cPF, 0, 16);
 
-                    myMFDevice.serial_Packetizer1.SendPacket(cPF);
+                    myMFDevice.serialPacketizer.SendPacket(cPF);
                 }
             }
         }
@@ -1183,7 +1183,7 @@ namespace App
             if (n == null)
             {
                 // A node that is no longer in Nodes reads as the empty network.
-                t.Emptynes();
+                t.Clear();
             }
             else
             {
@@ -1204,7 +1204,7 @@ namespace App
             // first such node with exactly that count. The farthest nodes are moved first, one at
             // a time. Example: pending nodes at hops 1, 3 and 3 give 3, and the first hop-3 node
             // in the sorted Nodes list is started.
-            int MaxHopCounter = GetMinHopCounter();
+            int MaxHopCounter = GetMaxHopCounter();
             bool exchangeOnGoing = false;
             lock (Nodes)
             foreach (NetworkNode n in Nodes)
@@ -1240,7 +1240,7 @@ namespace App
             }
         }
         
-        private int GetMinHopCounter()
+        private int GetMaxHopCounter()
         {
             // The result is never below 1, so when every due node has hop count 0 nothing matches
             // and no node worker starts.
@@ -1287,7 +1287,7 @@ namespace App
                 SetNodeToChangeState(nodeToChange.UID, ControlProfile.OperationStatus.CHANGING);
 
                 Stopwatch stopWatch = Stopwatch.StartNew();
-                bool changeCompletefailure = false;
+                bool changeComplete = false;
                 stopWatch.Restart();
 
                 while (stopWatch.ElapsedMilliseconds < 1000)
@@ -1307,9 +1307,7 @@ namespace App
                     {
                         if(GetCurrentNodeNetwork(nodeToChange.UID).Equals(nodeToChange.newNetwork))
                         {
-                            // Despite its name, this flag is set only when the node reports the
-                            // target network, and it leads to SUCCESS.
-                            changeCompletefailure = true;
+                            changeComplete = true;
                             break;
                         }
                         if (ChangeNetworkNodeBGW.CancellationPending)
@@ -1320,7 +1318,7 @@ namespace App
                         }
                         Thread.Sleep(200);
                     }
-                    if (changeCompletefailure)
+                    if (changeComplete)
                     {
                         break;
                     }
@@ -1328,7 +1326,7 @@ namespace App
                 // After confirmation, two _IMMEDIATE requests go out 4 s apart, the first 4 s
                 // after confirmation, and only then is SUCCESS set. The worker therefore stays
                 // busy about 8 s more and blocks the next node.
-                if (changeCompletefailure)
+                if (changeComplete)
                 {
                     stopWatch.Restart();
                     while (stopWatch.ElapsedMilliseconds < (4000))
@@ -1460,15 +1458,15 @@ namespace App
         {
             // The steps go out in this fixed order with fixed sleeps of about 960 ms in total,
             // ending with a push command.
-            myMFDevice.serial_Packetizer1.SendPacket(0xF4, 0x20);
+            myMFDevice.serialPacketizer.SendPacket(0xF4, 0x20);
             Thread.Sleep(50);
 
-            myMFDevice.serial_Packetizer1.SendPacket(0xFC, 0x20);
+            myMFDevice.serialPacketizer.SendPacket(0xFC, 0x20);
             Thread.Sleep(10);
 
-            myMFDevice.serial_Packetizer1.SendPacket(StringDecoder.GetString251());
+            myMFDevice.serialPacketizer.SendPacket(StringDecoder.GetString251());
             Thread.Sleep(500);
-            myMFDevice.serial_Packetizer1.SendPacket(StringDecoder.GetString236());
+            myMFDevice.serialPacketizer.SendPacket(StringDecoder.GetString236());
             Thread.Sleep(400);
             TC_PC_PUSH_COMMAND_PACKET(StringDecoder.GetString243());
         }

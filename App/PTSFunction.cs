@@ -260,14 +260,14 @@ namespace App
                 AESencryption = Convert.ToInt32(hexdata.Substring(162, 2), 16);
                 lockoverride = Convert.ToInt32(hexdata.Substring(220, 2), 16);
 
-                PartInfo partnumber = new PartInfo(hexdata.Substring(120, 42));
-                PartNumber = partnumber.PartNumber;
-                HWRevision = partnumber.HWRevision;
-                FWRevision = partnumber.FWRevision;
+                PartInfo partInfo = new PartInfo(hexdata.Substring(120, 42));
+                PartNumber = partInfo.PartNumber;
+                HWRevision = partInfo.HWRevision;
+                FWRevision = partInfo.FWRevision;
 
-                RadioIdentity uniqueid = new RadioIdentity(hexdata.Substring(90, 16));
-                SystemID = uniqueid.SystemID;
-                UniqueID = uniqueid.UniqueID;
+                RadioIdentity identity = new RadioIdentity(hexdata.Substring(90, 16));
+                SystemID = identity.SystemID;
+                UniqueID = identity.UniqueID;
             }
             else
             {
@@ -288,14 +288,14 @@ namespace App
 
                 devicetype = Convert.ToInt32(hexdata.Substring(64, 2), 16);
 
-                PartInfo partnumber = new PartInfo(hexdata.Substring(156, 42));
-                PartNumber = partnumber.PartNumber;
-                HWRevision = partnumber.HWRevision;
-                FWRevision = partnumber.FWRevision;
+                PartInfo partInfo = new PartInfo(hexdata.Substring(156, 42));
+                PartNumber = partInfo.PartNumber;
+                HWRevision = partInfo.HWRevision;
+                FWRevision = partInfo.FWRevision;
 
-                RadioIdentity uniqueid = new RadioIdentity(hexdata.Substring(126, 16));
-                SystemID = uniqueid.SystemID;
-                UniqueID = uniqueid.UniqueID;
+                RadioIdentity identity = new RadioIdentity(hexdata.Substring(126, 16));
+                SystemID = identity.SystemID;
+                UniqueID = identity.UniqueID;
             }
         }
 
@@ -417,7 +417,7 @@ namespace App
         public string DimmingLevel_Hex = StringDecoder.GetString101();
         public string ZoneCastID_Hex = StringDecoder.GetString101();
 
-        public HexPayload(TelemetryPacket packet, byte[] statuses, int statususlength)
+        public HexPayload(TelemetryPacket packet, byte[] statuses, int statusesLength)
         {
             // The two lists are filled in step: entry n of the names belongs to entry n of the
             // values.
@@ -425,13 +425,13 @@ namespace App
             statusesNamehex = new List<string>();
             TMpacket = packet;
             // Byte 0 is skipped, and tag/value pairs start at byte 1. The decrement keeps i + 1
-            // inside the counted bytes. With statususlength 7 the loop reads pairs (1,2), (3,4)
+            // inside the counted bytes. With statusesLength 7 the loop reads pairs (1,2), (3,4)
             // and (5,6). With an even length the last byte is not read. A length above
             // statuses.Length makes the indexing throw.
-            statususlength -= 1;
+            statusesLength -= 1;
             Timestamp = DateTime.Now.ToLongTimeString();
             int i = 1;
-            for (i = 1; i < statususlength; i += 2)
+            for (i = 1; i < statusesLength; i += 2)
             {
                 string datavalue = statuses[i + 1].ToString(StringDecoder.GetString162());
                 // Unknown tags are ignored. A repeated tag overwrites its field, and for tags that

@@ -112,15 +112,15 @@ namespace App
 
         public PlaceholderTextBox()
         {
-            GotFocus += T2TextBox_GotFocus;
-            LostFocus += T2TextBox_LostFocus;
+            GotFocus += PlaceholderTextBox_GotFocus;
+            LostFocus += PlaceholderTextBox_LostFocus;
         }
 
-        private void T2TextBox_LostFocus(object sender, EventArgs e)
+        private void PlaceholderTextBox_LostFocus(object sender, EventArgs e)
         {
             ShowPlaceHolder();
         }
-        private void T2TextBox_GotFocus(object sender, EventArgs e)
+        private void PlaceholderTextBox_GotFocus(object sender, EventArgs e)
         {
             HidePlaceHolder();
         }

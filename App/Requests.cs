@@ -37,11 +37,11 @@ namespace App.Requests
         public static NetworkConfig Empty()
         {
             NetworkConfig empty = new NetworkConfig();
-            empty.Emptynes();
+            empty.Clear();
             return empty;
         }
 
-        public void Emptynes()
+        public void Clear()
         {
             SID = string.Empty;
             Channel = 0;

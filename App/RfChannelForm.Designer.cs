@@ -413,7 +413,7 @@ namespace App
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = StringDecoder.GetString453();
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormClosing_Event);
-            this.Load += new System.EventHandler(this.EditProtocol_Load);
+            this.Load += new System.EventHandler(this.RfChannelForm_Load);
             this.panelCustomSettings.ResumeLayout(false);
             this.panelCustomSettings.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picBoxWait3)).EndInit();

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using GlobalLibs;
 using WinFormsControls;
@@ -174,7 +173,7 @@ namespace App
 
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void EditProtocol_Load(object sender, EventArgs e)
+        private void RfChannelForm_Load(object sender, EventArgs e)
         {
             // The NID entry is hidden on every load, whatever the designer sets.
             txtNidToGo.Visible = lblNid.Visible = false;
@@ -214,10 +213,8 @@ namespace App
             // The list is cleared first so repeated loads don't add duplicates. Items keep the
             // order of RfChannels_Allowed.
             this.cboRfChannelToGo.Items.Clear();
-            var selected_dict = GenDef.RfChannels_Allowed.ToList();
-
-            foreach (var kvp in selected_dict)
-                this.cboRfChannelToGo.Items.Add(kvp);
+            foreach (var channel in GenDef.RfChannels_Allowed)
+                this.cboRfChannelToGo.Items.Add(channel);
         }
 
         private void CustomizetxtCurrParams()

@@ -59,7 +59,7 @@ namespace App
         {
             if (ValidateCommand())
             {
-                Program.mainFrm.myMFDevice.serial_Packetizer1.SendPacket(_commandBytes);
+                Program.mainFrm.myMFDevice.serialPacketizer.SendPacket(_commandBytes);
                 Close();
             }
         }
