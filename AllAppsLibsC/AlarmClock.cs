@@ -3,8 +3,6 @@ namespace AllAppsLibsC
     using System;
     using System.Timers;
 
-    using AllAppsLibsC;
-
     /// <summary>
     /// Polls once a second and raises Alarm at most once, on the first tick after the alarm time. A
     /// time already past fires about a second after construction.

@@ -9,8 +9,7 @@ namespace AllAppsLibsC
         {
             // This is the path of the assembly holding this class, not of the application that
             // calls it.
-            string FileLocationName = Assembly.GetExecutingAssembly().Location;
-            return FileLocationName;
+            return Assembly.GetExecutingAssembly().Location;
         }
 
         /// <summary>
@@ -18,8 +17,7 @@ namespace AllAppsLibsC
         /// </summary>
         public string GetOsNameAndVersion()
         {
-            var OsNamePlusVer = RuntimeInformation.OSDescription;
-            return OsNamePlusVer;
+            return RuntimeInformation.OSDescription;
         }
     }
 }

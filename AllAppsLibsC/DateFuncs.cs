@@ -29,14 +29,11 @@ namespace AllAppsLibsC
             {
                 case DateInterval.Day:
                 case DateInterval.DayOfYear:
-                    var spanForDays = dateTwo - dateOne;
-                    return (long)spanForDays.TotalDays;
+                    return (long)(dateTwo - dateOne).TotalDays;
                 case DateInterval.Hour:
-                    var spanForHours = dateTwo - dateOne;
-                    return (long)spanForHours.TotalHours;
+                    return (long)(dateTwo - dateOne).TotalHours;
                 case DateInterval.Minute:
-                    var spanForMinutes = dateTwo - dateOne;
-                    return (long)spanForMinutes.TotalMinutes;
+                    return (long)(dateTwo - dateOne).TotalMinutes;
                 case DateInterval.Month:
                     // Days are ignored: from the 31st of one month to the 1st of the next gives 1.
                     return ((dateTwo.Year - dateOne.Year) * 12) + (dateTwo.Month - dateOne.Month);
@@ -47,12 +44,10 @@ namespace AllAppsLibsC
                     var dateTwoQuarter = (long)Math.Ceiling(dateTwo.Month / 3.0);
                     return 4 * (dateTwo.Year - dateOne.Year) + dateTwoQuarter - dateOneQuarter;
                 case DateInterval.Second:
-                    var spanForSeconds = dateTwo - dateOne;
-                    return (long)spanForSeconds.TotalSeconds;
+                    return (long)(dateTwo - dateOne).TotalSeconds;
                 case DateInterval.Weekday:
-                    var spanForWeekdays = dateTwo - dateOne;
                     // Counts whole seven-day spans, truncated, so 13 days gives 1.
-                    return (long)(spanForWeekdays.TotalDays / 7.0);
+                    return (long)((dateTwo - dateOne).TotalDays / 7.0);
                 case DateInterval.WeekOfYear:
                     var weekOne = dateOne;
                     var weekTwo = dateTwo;
@@ -68,8 +63,7 @@ namespace AllAppsLibsC
                         weekOne = weekOne.AddDays(-1);
                     }
 
-                    var spanForWeekOfYear = weekTwo - weekOne;
-                    return (long)(spanForWeekOfYear.TotalDays / 7.0);
+                    return (long)((weekTwo - weekOne).TotalDays / 7.0);
 
                 case DateInterval.Year:
                     return dateTwo.Year - dateOne.Year;

@@ -28,10 +28,9 @@ namespace AllAppsLibsC
         /// Takes a 1-based start and a length, so Mid("abcdef", 2, 3) gives "bcd". Running past the
         /// end throws.
         /// </summary>
-        public static string Mid(string s, int a, int b)
+        public static string Mid(string s, int start, int length)
         {
-            var t = s.Substring(a - 1, b);
-            return t;
+            return s.Substring(start - 1, length);
         }
 
 
@@ -40,8 +39,7 @@ namespace AllAppsLibsC
         /// </summary>
         public static string Mid(string s, int startPos)
         {
-            var t = s.Substring(startPos - 1);
-            return t;
+            return s.Substring(startPos - 1);
         }
 
         private static bool IsInt(string str)
@@ -137,8 +135,7 @@ namespace AllAppsLibsC
 
                 var reversedArray = reversedList.ToArray();
                 Array.Reverse(reversedArray);
-                var reversed = string.Join("", reversedArray);
-                return reversed;
+                return string.Join("", reversedArray);
             }
             catch
             {
@@ -185,8 +182,7 @@ namespace AllAppsLibsC
         {
             // Parses decimal text and treats null or empty as 0, so "255" gives "000000FF".
             // Negative or non-numeric text throws.
-            var u = Convert.ToUInt32(string.IsNullOrEmpty(c) ? "0" : c).ToString("X8");
-            return u;
+            return Convert.ToUInt32(string.IsNullOrEmpty(c) ? "0" : c).ToString("X8");
         }
 
         public static string Hex8
@@ -194,9 +190,7 @@ namespace AllAppsLibsC
             uint u
         )
         {
-            var Rdata = u.ToString("X8");
-
-            return Rdata;
+            return u.ToString("X8");
         }
 
         public static string Hex8
@@ -205,9 +199,7 @@ namespace AllAppsLibsC
         )
         {
             // Pads to at least eight digits but never truncates, so -1 gives sixteen Fs.
-            var Rdata = u.ToString("X8");
-
-            return Rdata;
+            return u.ToString("X8");
         }
 
 
@@ -217,9 +209,7 @@ namespace AllAppsLibsC
             )
         {
             // Negative values show their two's complement, so -1 gives "FFFFFFFF".
-            var Rdata = u.ToString("X8");
-
-            return Rdata;
+            return u.ToString("X8");
         }
 
 

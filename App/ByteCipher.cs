@@ -46,7 +46,7 @@ namespace App
 		{
 			int index, offset, firstByte, value;
 
-			firstByte = (int)data[0];
+			firstByte = data[0];
 
 			for (index = 0; index < length; index++)							// Dectypt the data byte by byte, from byte 0 to n.
 			{
@@ -70,7 +70,7 @@ namespace App
 
 		private static int SwapBits2And5(int input)
 		{
-			int hasBit2 = 0, hasBit5 = 0, result = (int)input;
+			int hasBit2 = 0, hasBit5 = 0, result = input;
 
 			if ((result & bit2) > 0)
 			{
@@ -83,7 +83,7 @@ namespace App
 
 			if (hasBit2 == 1)
 			{
-				result |= (int)bit5;
+				result |= bit5;
 			}
 			else
 			{
@@ -92,7 +92,7 @@ namespace App
 
 			if (hasBit5 == 1)
 			{
-				result |= (int)bit2;
+				result |= bit2;
 			}
 			else
 			{
@@ -104,8 +104,7 @@ namespace App
 		
 		private static int SwapNibbles(int input)
 		{
-			int result = ((input >> 4) & (int)_SECURITY_CONSTANT) | ((input << 4) & 0xF0);
-			return result;
+			return ((input >> 4) & _SECURITY_CONSTANT) | ((input << 4) & 0xF0);
 		}
 
 	}

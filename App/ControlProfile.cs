@@ -1,5 +1,4 @@
 using System.Data;
-using static App.ControlProfile;
 
 namespace App
 {

@@ -444,9 +444,7 @@ namespace App
         {
             if (ScanByDescription())
             {
-                if (OpenPort())
-                    return true;
-                else return false;
+                return OpenPort();
             }
             else
             {
@@ -462,9 +460,7 @@ namespace App
         {
             if (ScanBySerial())
             {
-                if (OpenPort())
-                    return true;
-                else return false;
+                return OpenPort();
             }
             else
             {
@@ -1135,8 +1131,7 @@ namespace App
                 {
                     if (serialport1.BytesToRead > 0)
                     {
-                        BackgroundWorker CompletedWorker = (BackgroundWorker)sender;
-                        StartIfIdle(CompletedWorker);
+                        StartIfIdle((BackgroundWorker)sender);
                     }
                 }
             }
@@ -1177,8 +1172,7 @@ namespace App
                 {
                     if (outgoing.Count > 0)
                     {
-                        BackgroundWorker CompletedWorker = (BackgroundWorker)sender;
-                        StartIfIdle(CompletedWorker);
+                        StartIfIdle((BackgroundWorker)sender);
                     }
                 }
             }

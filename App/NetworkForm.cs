@@ -78,11 +78,10 @@ namespace App
         }
         private Requests.NetworkConfig GetSIDNID()
         {
-            string combotext = ComboTmNetwork.Text;
             // The entry is the SID text, a decoded separator and the selected channel, parsed by
             // StringToPair; its ToString form is what the saved list stores. A channel must be
             // selected, or SelectedItem.ToString throws.
-            combotext = TxtBoxSID.Text + StringDecoder.GetString289() + CboChannel.SelectedItem.ToString();
+            string combotext = TxtBoxSID.Text + StringDecoder.GetString289() + CboChannel.SelectedItem.ToString();
             return Requests.NetworkConfig.StringToPair(combotext);
         }
         private void TxtBoxSID_Leave(object sender, EventArgs e)//Converts SID to 8 digit display.
@@ -93,8 +92,7 @@ namespace App
                 {
                     // Short input is zero-padded to 8 digits, e.g. "1A" becomes "0000001A".
                     // MaxLength 8 keeps it from being longer.
-                    string s1 = TxtBoxSID.Text.PadLeft(8, '0');
-                    TxtBoxSID.Text = s1;
+                    TxtBoxSID.Text = TxtBoxSID.Text.PadLeft(8, '0');
                 }
             }
             if (TxtBoxSID.Text == StringDecoder.GetString243())
@@ -119,8 +117,7 @@ namespace App
                     ComboTmNetwork.Items.Add(GetSIDNID().ToString());
                     // The whole combo contents replace the stored list on every change, so the
                     // combo items are the one source of the saved networks.
-                    ArrayList MyAl = new ArrayList(ComboTmNetwork.Items);
-                    AppSettings.Default.TmNetworkList = MyAl;
+                    AppSettings.Default.TmNetworkList = new ArrayList(ComboTmNetwork.Items);
                     AppSettings.Default.Save();
                 }
                 ComboTmNetwork.Text = GetSIDNID().ToString();
@@ -145,8 +142,7 @@ namespace App
                     ComboTmNetwork.SelectedIndex = -1;
                     ComboTmNetwork.Text = string.Empty;
                 }
-                ArrayList MyAl = new ArrayList(ComboTmNetwork.Items);
-                AppSettings.Default.TmNetworkList = MyAl;
+                AppSettings.Default.TmNetworkList = new ArrayList(ComboTmNetwork.Items);
                 AppSettings.Default.Save();
             }
         }

@@ -156,14 +156,13 @@ namespace App
             return false;
         }
 
-        public ControlProfile.PacketEventKind ParsePacket(string ch_pack)
+        public ControlProfile.PacketEventKind ParsePacket(string packet)
         {
             // Nodes is also walked and sorted by the node worker and the UI thread, so a packet is
             // stored under its lock.
             lock (Nodes)
             try
             {
-                string packet = ch_pack;
                 TelemetryPacket tm_packet = new TelemetryPacket(packet);
                 if (tm_packet.TMPacketType == 16)
                 {
@@ -183,7 +182,7 @@ namespace App
                         {
                             for (int i = 8; i < payload_s.Length; i += 2)
                             {
-                                payload[j] = Convert.ToByte(Convert.ToInt16(payload_s.Substring(i, 2), 16));
+                                payload[j] = Convert.ToByte(payload_s.Substring(i, 2), 16);
                                 j++;
                             }
 
@@ -349,7 +348,7 @@ namespace App
             cP_payload[index] = (byte)(new_network & 0x0F);
             index++;
 
-            cP_payload[index] = (byte)0x06;
+            cP_payload[index] = 0x06;
             index++;
 
             cP_payload[index] = (byte)new_NODE_CONFIG.Channel;
@@ -602,10 +601,7 @@ namespace App
 
             #endregion
 
-            byte[] cPF = new byte[10];
-            Array.Copy(cP, 0, cPF, 0, 10);
-
-            myMFDevice.serialPacketizer.SendPacket(cPF);
+            myMFDevice.serialPacketizer.SendPacket(cP);
         }
 
         /// <summary>
@@ -643,10 +639,7 @@ namespace App
 
             #endregion
 
-            byte[] cPF = new byte[10];
-            Array.Copy(cP, 0, cPF, 0, 10);
-
-            myMFDevice.serialPacketizer.SendPacket(cPF);
+            myMFDevice.serialPacketizer.SendPacket(cP);
         }
         private void TC_TELA_TS_TURN_OFF_LQI_SCAN(bool mode = false, string UID = "00000000")
         {
@@ -813,10 +806,7 @@ namespace App
                     cP[14] = 0x21;
                     cP[15] = a1;
 
-                    byte[] cPF = new byte[16];
-                    Array.Copy(cP, 0, cPF, 0, 16);
-
-                    myMFDevice.serialPacketizer.SendPacket(cPF);
+                    myMFDevice.serialPacketizer.SendPacket(cP);
                 }
                 else if (new_device_type == ControlProfile.TesterModel.TELA)
                 {
@@ -901,10 +891,7 @@ namespace App
                     key += (key << 2) + a1;
                     cP[15] = (byte)key;
 
-                    byte[] cPF = new byte[16];
-                    Array.Copy(cP, 0, cPF, 0, 16);
-
-                    myMFDevice.serialPacketizer.SendPacket(cPF);
+                    myMFDevice.serialPacketizer.SendPacket(cP);
                 }
             }
         }
@@ -1106,8 +1093,8 @@ namespace App
             DataRow dr = dt.NewRow();
             dr[StringDecoder.GetString1()] = nd.UID;
             dr[StringDecoder.GetString247()] = nd.NodeType();
-            dr[StringDecoder.GetString248()] = (Int32)nd.lastTMpacket.TMRSSI;
-            dr[StringDecoder.GetString3()] = (Int32)nd.lastTMpacket.TMHopCounter;
+            dr[StringDecoder.GetString248()] = nd.lastTMpacket.TMRSSI;
+            dr[StringDecoder.GetString3()] = nd.lastTMpacket.TMHopCounter;
             Requests.NodeChange node_to_change = UIDstochange.Find(delegate(Requests.NodeChange nd_to_ch) { return nd_to_ch.UID.Equals(nd.UID); });
             if( node_to_change == null)
             {

@@ -1,9 +1,7 @@
 using App.Strings;
-using FTD2XX_NET;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO.Ports;
 
 namespace App
 {
@@ -364,9 +362,9 @@ namespace App
                 case 8: return HIAM.ToString();
                 case 9: return IMAtime.ToString();
                 case 10: return connectchecktime.ToString();
-                case 11: return PartNumber.ToString();
-                case 12: return HWRevision.ToString();
-                case 13: return FWRevision.ToString();
+                case 11: return PartNumber;
+                case 12: return HWRevision;
+                case 13: return FWRevision;
                 case 14: return SystemID;
                 case 15: return UniqueID;
                 default: return StringDecoder.GetString101();
@@ -430,8 +428,7 @@ namespace App
             // statuses.Length makes the indexing throw.
             statusesLength -= 1;
             Timestamp = DateTime.Now.ToLongTimeString();
-            int i = 1;
-            for (i = 1; i < statusesLength; i += 2)
+            for (int i = 1; i < statusesLength; i += 2)
             {
                 string datavalue = statuses[i + 1].ToString(StringDecoder.GetString162());
                 // Unknown tags are ignored. A repeated tag overwrites its field, and for tags that
@@ -597,9 +594,7 @@ namespace App
             {
                 if (SID0_Hex != StringDecoder.GetString101())
                 {
-                    string uid = StringDecoder.GetString78();
-                    uid = SID3_Hex + SID2_Hex + SID1_Hex + SID0_Hex;
-                    return uid;
+                    return SID3_Hex + SID2_Hex + SID1_Hex + SID0_Hex;
                 }
                 else
                 {
@@ -649,9 +644,7 @@ namespace App
             {
                 if (NID0_Hex != StringDecoder.GetString101())
                 {
-                    string uid = StringDecoder.GetString78();
-                    uid = NID3_Hex + NID2_Hex + NID1_Hex + NID0_Hex;
-                    return uid;
+                    return NID3_Hex + NID2_Hex + NID1_Hex + NID0_Hex;
                 }
                 else
                 {
@@ -665,15 +658,15 @@ namespace App
             {
                 if (TMFWVersionL_Hex != StringDecoder.GetString101())
                 {
-                    string fwversion = StringDecoder.GetString78();
+                    string fwversion;
                     int upper = Convert.ToInt32(TMFWVersionH_Hex, 16);
                     int lower = Convert.ToInt32(TMFWVersionL_Hex, 16);
                     // In the high byte, the low three bits are the major digit and the upper five
                     // bits choose the separator. A value of 0 gives '.' (char 46). A value n of 1
                     // or more gives char 97 + n, so 1 gives 'b'. Example: high 0x0A and low 0x05
                     // give "2b5"; high 0x02 and low 0x05 give "2.5".
-                    int minor = Convert.ToInt32(upper >> 3);
-                    if (minor == 0)
+                    int separator = upper >> 3;
+                    if (separator == 0)
                         fwversion = (upper & 0x07).ToString() + Convert.ToString(Convert.ToChar((upper >> 3) + 46)) + lower.ToString();
                     else
                         fwversion = (upper & 0x07).ToString() + Convert.ToString(Convert.ToChar((upper >> 3) + 97)) + lower.ToString();
@@ -693,7 +686,7 @@ namespace App
                 if (int.TryParse(BatteryVoltage_Hex, System.Globalization.NumberStyles.HexNumber, null, out value))
                 {
                     // One tenth per unit: 0x7B (123) gives 12.3.
-                    return ((double)value / 10.0).ToString() + StringDecoder.GetString106();
+                    return (value / 10.0).ToString() + StringDecoder.GetString106();
                 }
                 else
                 {
@@ -839,9 +832,8 @@ namespace App
         /// <summary>
         /// This class contains a received TMpacket over the system.
         /// </summary>
-        public TelemetryPacket(string tmpacketstr)
+        public TelemetryPacket(string response)
         {
-            string response = tmpacketstr;
 
             // The header is the first 34 hex characters (17 bytes). Every payload parser in this
             // file starts reading at character 34, so a change here moves all of their offsets.

@@ -66,8 +66,7 @@ namespace App
                 row[StringDecoder.GetString104()] = GetBadReason(i);
                 table.Rows.Add(row);
             }
-            DataView view = new DataView(table);
-            return view;
+            return new DataView(table);
         }
 
         /// <summary>

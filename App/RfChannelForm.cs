@@ -237,8 +237,7 @@ namespace App
             // that is already 8 or more characters long is left unchanged.
             if (txtSidToGo.TextLength != 8)
             {
-                string threed = txtSidToGo.Text.PadLeft(8, '0');
-                txtSidToGo.Text = threed;
+                txtSidToGo.Text = txtSidToGo.Text.PadLeft(8, '0');
             }
             // A SID equal to this value is replaced with the default, and focus returns to the box
             // so it can be entered again.

@@ -41,7 +41,7 @@ public class TxtBox : TextBox
 
         if (!IsEditBox)     // Multilined events should be false
         {
-            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Enter)
             {
                 // With wrap true, the last tab stop moves back to the first. FindForm must not
                 // return null, so the box has to sit on a form. Suppressing the key drops the
@@ -64,10 +64,8 @@ public class TxtBox : TextBox
     }
     protected override void OnLeave(EventArgs e)
     {
-        var a1 = '`';
-        string a2 = a1.ToString();
         // Assigning Text raises TextChanged on every leave, even when nothing was replaced.
-        Text = Text.Replace("'", a2);
+        Text = Text.Replace("'", "`");
 
         base.OnLeave(e);
     }

@@ -83,7 +83,7 @@ namespace BaseControls
                 if (value == 0)
                     _pMaxLengthFormatJustify = 10;
                 else
-                    _pMaxLengthFormatJustify = (short)value;
+                    _pMaxLengthFormatJustify = value;
             }
         }
 
