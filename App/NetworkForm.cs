@@ -97,7 +97,7 @@ namespace App
             }
             if (TxtBoxSID.Text == StringDecoder.GetString243())
             {
-                TxtBoxSID.Text = 1.ToString(StringDecoder.GetString290());
+                TxtBoxSID.Text = Constants.DefaultSID.ToString(StringDecoder.GetString290());
                 TxtBoxSID.Focus();
             }
         }
@@ -159,12 +159,12 @@ namespace App
             // On channel 13 with a SID of 1, the NID is fixed at 0 and locked; any other channel
             // unlocks it.
             TxtBoxNID.ReadOnly = false;
-            if (CboChannel.SelectedItem.ToString() == 13.ToString())
+            if (CboChannel.SelectedItem.ToString() == Constants.DefaultRFChannel.ToString())
             {
-                if (TxtBoxSID.Text == 1.ToString(StringDecoder.GetString290()))
+                if (TxtBoxSID.Text == Constants.DefaultSID.ToString(StringDecoder.GetString290()))
                 {
                     TxtBoxNID.ReadOnly = true;
-                    TxtBoxNID.Text = 0.ToString(StringDecoder.GetString290());
+                    TxtBoxNID.Text = Constants.DefaultNID.ToString(StringDecoder.GetString290());
                 }
             }
         }

@@ -136,7 +136,7 @@ namespace App
             {
                 // Backspace and other control keys leave Handled as it came, so editing still
                 // works.
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     if (!char.IsControl(e.KeyChar))
                     {

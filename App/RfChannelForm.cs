@@ -13,9 +13,9 @@ namespace App
         private System.Timers.Timer TimerNetreqPolling = new System.Timers.Timer();
         private PhaseStateHandler myDelegate;
         private object[] _oParamsFromSender = null;
-        private int _defRfchannelToGo = 13;
-        private string _hexSidToGo = 1.ToString(StringDecoder.GetString290());
-        private string _hexNidToGo = 0.ToString(StringDecoder.GetString290());
+        private int _defRfchannelToGo = Constants.DefaultRFChannel;
+        private string _hexSidToGo = Constants.DefaultSID.ToString(StringDecoder.GetString290());
+        private string _hexNidToGo = Constants.DefaultNID.ToString(StringDecoder.GetString290());
         private String _rfChannel = String.Empty;
         private Boolean _randomed = false;
         private System.Diagnostics.Stopwatch _stopwatchGwayStatus = new System.Diagnostics.Stopwatch();
@@ -193,9 +193,10 @@ namespace App
             // running on entry. Both operands of & are always evaluated.
             if (_currStepUI < 2 & !_entry_with_another_process_running)
             {
-                txtSidToGo.Text = 1.ToString(StringDecoder.GetString290());
-                this._defRfchannelToGo = 13;
-                // If 13 is not among the allowed channels, the first entry is selected instead.
+                txtSidToGo.Text = Constants.DefaultSID.ToString(StringDecoder.GetString290());
+                this._defRfchannelToGo = Constants.DefaultRFChannel;
+                // If the default channel is not among the allowed ones, the first entry is selected
+                // instead.
                 // Setting SelectedIndex to 0 throws when the list is empty.
                 if (cboRfChannelToGo.Items.Contains(_defRfchannelToGo))
                     cboRfChannelToGo.SelectedItem = _defRfchannelToGo;
@@ -232,7 +233,7 @@ namespace App
         private void CustomizetxtSelectedValueValidating(Object o, EventArgs e)
         {
             if (txtSidToGo.Text == String.Empty)
-                txtSidToGo.Text = 1.ToString(StringDecoder.GetString290());
+                txtSidToGo.Text = Constants.DefaultSID.ToString(StringDecoder.GetString290());
             // Left-pads the hex SID with zeros to 8 characters, so "1A" becomes "0000001A". Text
             // that is already 8 or more characters long is left unchanged.
             if (txtSidToGo.TextLength != 8)
@@ -243,7 +244,7 @@ namespace App
             // so it can be entered again.
             if (txtSidToGo.Text == StringDecoder.GetString243())
             {
-                txtSidToGo.Text = 1.ToString(StringDecoder.GetString290());
+                txtSidToGo.Text = Constants.DefaultSID.ToString(StringDecoder.GetString290());
                 //Cho quyền đổi lại ngay hexString
                 txtSidToGo.Focus();
             }
