@@ -36,9 +36,9 @@ namespace App
         /// <summary>
         /// Sets the adapter's pins; nothing goes on the line.
         /// </summary>
-        public void SendPacket(byte dir_pin, byte value_pin)
+        public void SendPacket(byte pin_mask, byte bit_mode)
         {
-            port.SetBitMode(dir_pin, value_pin);
+            port.SetBitMode(pin_mask, bit_mode);
         }
 
         private void Port_PacketReceived(object sender, EventArgs e)

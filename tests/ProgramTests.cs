@@ -61,7 +61,8 @@ namespace Tests
     }
 
     /// <summary>
-    /// The program's jobs, each through MainForm and its dialogs as a user reaches them.
+    /// What the program does, one step after the other, through MainForm and its dialogs as a user
+    /// reaches them.
     /// </summary>
     [Collection("program")]
     [TestCaseOrderer("Tests.ByName", "Tests")]
@@ -139,14 +140,14 @@ namespace Tests
         }
 
         [Fact]
-        public void Job01_Start_connects_through_the_adapter_and_shows_it()
+        public void Step01_Start_connects_through_the_adapter_and_shows_it()
         {
             Until(() => Ui(() => Field<LblBase>(main, "LblConnection").Text).StartsWith("Connected"));
             Assert.Contains(StringDecoder.GetString552(), Ui(() => Field<LblBase>(main, "LblConnection").Text));
         }
 
         [Fact]
-        public void Job02_What_the_radio_sends_is_decoded_into_the_node_table()
+        public void Step02_What_the_radio_sends_is_decoded_into_the_node_table()
         {
             Until(() => Ui(() => Field<DataGridView>(main, "GridNodes").Rows.Count) == 3);
             Assert.Equal(1, RadioLines("took 0A000000000603130000"));
@@ -156,7 +157,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job03_Details_show_the_selected_nodes_last_messages()
+        public void Step03_Details_show_the_selected_nodes_last_messages()
         {
             Until(() => Node("A0000001")?.lastMessage != null);
             Select("A0000001");
@@ -166,7 +167,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job04_The_level_shows_the_selected_nodes_signal()
+        public void Step04_The_level_shows_the_selected_nodes_signal()
         {
             Select("A0000003");
             LevelIndicator level = Field<LevelIndicator>(main, "Level");
@@ -175,7 +176,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job05_Receive_mode_and_status_request_reach_the_radio()
+        public void Step05_Receive_mode_and_status_request_reach_the_radio()
         {
             int dumps = Manager.GW_Dumps.Count;
             int requests = RadioLines("took 23FFFFFFFF");
@@ -186,7 +187,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job06_Saved_networks_are_added_once_deleted_and_kept()
+        public void Step06_Saved_networks_are_added_once_deleted_and_kept()
         {
             Click(main, "BtnNetworks");
             Form form = Opened("NetworkForm");
@@ -215,7 +216,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job07_A_chosen_node_moves_to_the_saved_network()
+        public void Step07_A_chosen_node_moves_to_the_saved_network()
         {
             Until(() => Ui(() => Field<DataGridView>(main, "GridNodes").Rows.Count) == 3);
             Select("A0000002");
@@ -227,7 +228,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job08_Cancel_stops_a_node_change()
+        public void Step08_Cancel_stops_a_node_change()
         {
             Select("A0000001");
             Click(main, "BtnChangeNetwork");
@@ -242,7 +243,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job09_The_tester_moves_to_a_new_channel_and_SID()
+        public void Step09_The_tester_moves_to_a_new_channel_and_SID()
         {
             Click(main, "BtnRfChannel");
             Form form = Opened("RfChannelForm");
@@ -266,7 +267,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job10_A_flag_button_sets_the_language()
+        public void Step10_A_flag_button_sets_the_language()
         {
             Click(main, "BtnLanguage");
             Form form = Opened("LanguageForm");
@@ -278,7 +279,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job11_A_custom_command_is_checked_then_sent()
+        public void Step11_A_custom_command_is_checked_then_sent()
         {
             Click(main, "BtnSendCommand");
             Form form = Opened("SendCommandForm");
@@ -298,7 +299,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job12_The_keyboard_button_starts_the_on_screen_keyboard()
+        public void Step12_The_keyboard_button_starts_the_on_screen_keyboard()
         {
             Func<Process[]> keyboards = () => Process.GetProcesses().Where(p => p.ProcessName.EndsWith("xvkbd")).ToArray();
             int running = keyboards().Length;
@@ -312,7 +313,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job13_A_PTS_file_is_shown_in_the_details()
+        public void Step13_A_PTS_file_is_shown_in_the_details()
         {
             string path = Path.GetTempFileName();
             File.WriteAllBytes(path, Wire.Tester.MemoryDump().Skip(18).ToArray());
