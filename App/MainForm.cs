@@ -74,12 +74,16 @@ namespace App
             // Copied under the table's lock, shown outside it: showing it selects a node, which
             // takes the lock on Nodes, and the packet thread takes those two locks the other way.
             lock (nodes) copy = nodes.Copy();
+            // Rebinding and reselecting change the selection several times; the details are shown
+            // once, below, for the selection that results.
+            GridNodes.SelectionChanged -= GridNodes_SelectionChanged;
             GridNodes.DataSource = copy;
             GridNodes.ClearSelection();
             foreach (DataGridViewRow row in GridNodes.Rows)
             {
                 row.Selected = selected.Contains(row.Cells[0].Value as string);
             }
+            GridNodes.SelectionChanged += GridNodes_SelectionChanged;
             BtnCancel.Enabled = myMFDevice.networkManager.NodesChanging || myMFDevice.networkManager.ITisBusyChangingNetwork;
             ShowSelectedNode();
         }
