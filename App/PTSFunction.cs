@@ -667,9 +667,9 @@ namespace App
                     // give "2b5"; high 0x02 and low 0x05 give "2.5".
                     int separator = upper >> 3;
                     if (separator == 0)
-                        fwversion = (upper & 0x07).ToString() + Convert.ToString(Convert.ToChar((upper >> 3) + 46)) + lower.ToString();
+                        fwversion = (upper & 0x07).ToString() + Convert.ToString(Convert.ToChar(separator + 46)) + lower.ToString();
                     else
-                        fwversion = (upper & 0x07).ToString() + Convert.ToString(Convert.ToChar((upper >> 3) + 97)) + lower.ToString();
+                        fwversion = (upper & 0x07).ToString() + Convert.ToString(Convert.ToChar(separator + 97)) + lower.ToString();
                     return fwversion;
                 }
                 else
